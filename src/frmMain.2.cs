@@ -1,0 +1,715 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Net.Sockets;
+using System.Windows.Forms;
+
+using ipworks;
+using System.Net.NetworkInformation;
+
+
+namespace TalmeLio
+{
+    public partial class frmMain : Form
+    {
+        protected void UpdateBatteryLevel(int VehId, decimal Battery)
+        {
+            SqlCommand command = new SqlCommand();
+            command.CommandText = "sp_UpdateBattLevel";
+            command.CommandType = CommandType.StoredProcedure;
+            command.Parameters.Add(new SqlParameter("@nVehId", SqlDbType.Int));
+            command.Parameters.Add(new SqlParameter("@nBattLevel", SqlDbType.Decimal));
+            command.Parameters["@nVehId"].Value = VehId;
+            command.Parameters["@nBattLevel"].Value = Battery;
+
+            if (connection.State != ConnectionState.Open)
+            {
+                connection.Open();
+            }
+            command.Connection = connection;
+            int result = command.ExecuteNonQuery();
+            connection.Close();
+            nVehUnit = 0;
+            nBattery = 0;
+        }
+        protected void UpdateTemperature(int VehId, decimal Temp1, decimal Temp2)
+        {
+            SqlCommand command = new SqlCommand();
+            command.CommandText = "sp_UpdateTemp";
+            command.CommandType = CommandType.StoredProcedure;
+            command.Parameters.Add(new SqlParameter("@nVehId", SqlDbType.Int));
+            command.Parameters.Add(new SqlParameter("@nTemp1", SqlDbType.Decimal));
+            command.Parameters.Add(new SqlParameter("@nTemp2", SqlDbType.Decimal));
+            command.Parameters["@nVehId"].Value = VehId;
+            command.Parameters["@nTemp1"].Value = Temp1;
+            command.Parameters["@nTemp2"].Value = Temp2;
+
+            if (connection.State != ConnectionState.Open)
+            {
+                connection.Open();
+            }
+            command.Connection = connection;
+            int result = command.ExecuteNonQuery();
+            connection.Close();
+        }
+
+        #region ProtocoloTTPlus
+
+        public static string TTPLUS(String strTrama)
+        {
+            string text = strTrama;
+            char[] delimiterChars = { ' ', ',' };
+            string text2 = "";
+            string text3 = "       ";
+            string[] array = text.Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
+            if (text.Substring(3, 1) != "\0")
+            {
+                text = replaceCharAt(text, 3, '&');
+                text = text.Replace("&", "");
+                text = text.Replace("GPRMC", "$GPRMC");
+                array = text.Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
+                text2 = Espacios(Convert.ToString(array[2]));
+                if (array[1].Length < 2)
+                {
+                    text3 = replaceCharAt(text3, 3, '&');
+                    text3 = text3.Replace("&", "   ");
+                }
+                else
+                {
+                    text3 = replaceCharAt(text3, 3, '&');
+                    text3 = text3.Replace("&", "  ");
+                }
+                if (array.Length > 9)
+                {
+                    double num = Math.Round(Convert.ToDouble(array[10]), 1);
+                    if (num == 0.0)
+                    {
+                        array[10] = "0.0";
+                    }
+                    else
+                    {
+                        array[10] = num.ToString();
+                    }
+                    double num2 = Math.Round(Convert.ToDouble(array[11]), 1);
+                    if (num2 == 0.0)
+                    {
+                    }
+                    else
+                    {
+                        array[11] = num2.ToString();
+                    }
+                    text = array[0] + text3 + array[1] + text2 + array[2] + " " + array[3] + "," + array[4] + "," + array[5] + "," + array[6] + ","
+                           + array[7] + "," + array[8] + "," + array[9] + "," + array[10] + "," + array[11] + "," + array[12] + ",0.0," + array[9] + "," + array[13] + "\r\n    " + array[14] + "\0";
+                }
+                else
+                {
+                    if (array.Length == 7)
+                    {
+                        text = array[0] + text3 + array[1] + text2 + array[2] + " " + array[3] + ",," + array[4] + ",,,,,,,,,,," + array[5] + "\r\n\0";
+                    }
+                    else
+                    {
+                        text = array[0] + text3 + array[1] + text2 + array[2] + " " + array[3] + ",," + array[5] + ",,,,,,,,,,," + array[7] + "\r\n\0";
+                    }
+                }
+            }
+            return text;
+        }
+
+        #endregion
+        #region ProtocoloSkyPaltrol
+
+        public static string SkyPatrol_SP4603(String strTrama)
+        {
+            string textText;
+            string text = strTrama;
+            char[] delimiterChars = { ',' };
+            string text2 = "";
+            string[] array = text.Split(delimiterChars, StringSplitOptions.None);
+            string[] array2;
+            string[] array3;
+            string[] array4;
+            string[] array5;
+            string[] array6;
+            if (array.Length <= 9)
+            {
+                array[4] = array[4].Replace("SYS:", "");
+                array[5] = array[5].Replace("GPS:", "");
+                array[6] = array[6].Replace("COT:", "");
+                array[7] = array[7].Replace("ADC:", "");
+                array[8] = array[8].Replace("DTT:", "");
+                array2 = array[4].Split(new char[]
+				{
+					';'
+				});
+                array3 = array[5].Split(new char[]
+				{
+					';'
+				});
+                array4 = array[6].Split(new char[]
+				{
+					';'
+				});
+                array5 = array[7].Split(new char[]
+				{
+					';'
+				});
+                array6 = array[8].Split(new char[]
+				{
+					';'
+				});
+            }
+            else
+            {
+                array[4] = array[4].Replace("SYS:", "");
+                array[5] = array[5].Replace("GPS:", "");
+                array[7] = array[7].Replace("COT:", "");
+                array[8] = array[8].Replace("ADC:", "");
+                array[9] = array[9].Replace("DTT:", "");
+                array2 = array[4].Split(new char[]
+				{
+					';'
+				});
+                array3 = array[5].Split(new char[]
+				{
+					';'
+				});
+                array4 = array[7].Split(new char[]
+				{
+					';'
+				});
+                array5 = array[8].Split(new char[]
+				{
+					';'
+				});
+                array6 = array[9].Split(new char[]
+				{
+					';'
+				});
+            }
+            string text3 = array2[0].ToString();
+            nVehUnit = Convert.ToInt32(text3);
+            text2 = Espacios(text3);
+            string text4 = array[2].ToString();
+            string text5 = text4.Substring(0, 2).ToString();
+            text4 = text4.Remove(0, 2);
+            int num = Convert.ToInt32(text5);
+            string text6 = text4.Substring(0, 2).ToString();
+            text4 = text4.Remove(0, 2);
+            int num2 = Convert.ToInt32(text6);
+            string text7 = text4.Substring(0, 2).ToString();
+            text4 = text4.Remove(0, 2);
+            int num3 = Convert.ToInt32(text7);
+            string text8 = text4.Substring(0, 2).ToString();
+            text4 = text4.Remove(0, 2);
+            int num4 = Convert.ToInt32(text8);
+            string text9 = text4.Substring(0, 2).ToString();
+            text4 = text4.Remove(0, 2);
+            int num5 = Convert.ToInt32(text9);
+            string text10 = text4.Substring(0, 2).ToString();
+            text4 = text4.Remove(0, 2);
+            int year = Convert.ToInt32(text10) + 2000;
+            DateTime t = new DateTime(year, num5, num4, num, num2, num3, 0);
+            string text11 = string.Format("{0:ddMMyy}", t);
+            string stringTime = string.Format("{0:HHmmss}", t);
+            char[] array7 = {'.'};
+            string text12 = array3[2].Substring(0, 1).ToString();
+            string text13 = array3[3].Substring(0, 1).ToString();
+            string text14 = array3[2].Remove(0, 1).ToString();
+            string text15 = array3[3].Remove(0, 1).ToString();
+            string[] array8 = text14.Split(array7, StringSplitOptions.RemoveEmptyEntries);
+            string[] array9 = text15.Split(array7, StringSplitOptions.RemoveEmptyEntries);
+            array8[1] = "." + array8[1].ToString();
+            array8[1] = Convert.ToString(Convert.ToDecimal(array8[1].ToString()) * 60m);
+            text14 = ((Convert.ToDecimal(array8[1].ToString()) > 10m) ? (array8[0] + array8[1]) : (array8[0] + "0" + array8[1]));
+            array9[1] = "." + array9[1].ToString();
+            array9[1] = Convert.ToString(Convert.ToDecimal(array9[1].ToString()) * 60m);
+            text15 = ((Convert.ToDecimal(array9[1].ToString()) > 10m) ? ("0" + array9[0] + array9[1]) : ("0" + array9[0] + "0" + array9[1]));
+            if (array4[0].ToString() == "")
+            {
+                array4[0] = "0";
+            }
+            int num6 = Convert.ToInt32(array4[0].ToString());
+            int num7 = Convert.ToInt32(array3[5].ToString());
+            int num8 = Convert.ToInt32(array3[4].ToString());
+            int num9 = 0;
+            string text16 = array[3].ToString();
+            if (text16 != null && text16 == "")
+            {
+                textText = "\0\u0004\u0002\0         2";
+            }
+            else if (text16 == "9C")
+            {
+                textText = "\0\u0004\u0002\0        20";
+            }
+            else if (text16 == "1C")
+            {
+                textText = "\0\u0004\u0002\0        21";
+            }
+            else if (text16 == "98")
+            {
+                textText = "\0\u0004\u0002\0         4";
+            }
+            else
+            {
+                textText = "\0\u0004\u0002\0         2";
+            }
+            string text17 = textText;
+            return string.Concat(new string[]
+				{
+					text17,
+					text2,
+					text3,
+					" $GPRMC,",
+					stringTime,
+					".00,A,",
+					text14,
+					",",
+					text12,
+					",",
+					text15,
+					",",
+					text13,
+					",",
+					num8.ToString(),
+					",",
+					num7.ToString(),
+					",",
+					text11,
+					",0.0,",
+					text13,
+					",A*",
+					num9.ToString(),
+					"\r\n    ",
+					num6.ToString(),
+					"\0"
+				});
+        }
+
+        public static string SkyPatrol_ST7200(string strTrama)
+        {
+            char cLat;
+            char cLon;
+            string text2 = strTrama;
+            char[] delimiterChars = { ',' };
+            string text3 = "";
+            string STX = "\0\u0004\u0002\0         2";
+            string[] array = text2.Split(delimiterChars, StringSplitOptions.None);
+            char[] delimiterChars2 = { '.' };
+            string text4 = array[0].Replace("$", "").ToString();
+            string text5 = array[2].ToString();
+            text5 = text5.Substring(8, 2).ToString() + text5.Substring(5, 2).ToString() + text5.Substring(2, 2).ToString();
+            string text6 = array[3].Replace(":", "").ToString();
+            string text7 = array[4].ToString();
+            string text8 = array[5].ToString();
+            text3 = Espacios(text4);
+            if (Convert.ToDouble(text7) >= 0.0)
+            {
+				cLat = 'N';
+            }
+            else
+            {
+				cLat = 'S';
+                text7 = Convert.ToString(Convert.ToDouble(text7)*-1);
+            }
+            if (Convert.ToDouble(text8) >= 0.0)
+            {
+				cLon = 'E';
+            }
+            else
+            {
+				cLon = 'W';
+                text8 = Convert.ToString(Convert.ToDouble(text8)*-1);
+            }
+            string[] array2 = text7.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+            string[] array3 = text8.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+            array2[1] = "." + array2[1].ToString();
+            array2[1] = Convert.ToString(Convert.ToDecimal(array2[1].ToString())*60m);
+            text7 = ((Convert.ToDecimal(array2[1].ToString()) > 10m) ? (array2[0] + array2[1]) : (array2[0] + "0" + array2[1]));
+            array3[1] = "." + array3[1].ToString();
+            array3[1] = Convert.ToString(Convert.ToDecimal(array3[1].ToString())*60m);
+            text8 = ((Convert.ToDecimal(array3[1].ToString()) > 10m) ? ("0" + array3[0] + array3[1]) : ("0" + array3[0] + "0" + array3[1]));
+            double num2 = 0.0;
+            double num3 = 0.0;
+            string text9 = array[6].ToString();
+            num2 = Convert.ToDouble(array[13].ToString());
+            num2 *= 1000.0;
+            string text10 = Convert.ToInt32(num2).ToString();
+            num3 = Convert.ToDouble(array[7].ToString());
+            num3 *= 0.5399;
+            string text11 = Convert.ToInt32(num3).ToString();
+            string text12 = array[1].ToString();
+
+            text2 = STX + text3 + text4 + "  $GPRMC," + text6 + ".00,A," + text7 + "," + Convert.ToString(cLat) + "," + text8 + "," + Convert.ToString(cLon) + "," + text11 + "," + text9 + "," + text5 + ",0.0," + Convert.ToString(cLat) + ",A*00\r\n    " + text10 + "\0";
+
+            return text2;
+        }
+
+        #endregion
+        #region ProtocoloQueclink
+
+        public static string Queclink_GV100(string strTrama)
+        {
+            string text = strTrama;
+            char[] delimiterChars = { ',' };
+            string text2 = "";
+            string[] array = text.Split(delimiterChars, StringSplitOptions.None);
+            char cLat;
+            char cLon;
+
+            char[] delimiterChars2 = { '.' };
+            array[3] = array[3].Replace("GV100-", "").ToString();
+            text2 = Espacios(array[3].ToString());
+            string text3;
+            string text4;
+            if (array.Length > 21)
+            {
+                text3 = array[12];
+                text4 = array[11];
+            }
+            else
+            {
+                text3 = array[10];
+                text4 = array[9];
+            }
+            if (Convert.ToDouble(text3) < 0.0)
+            {
+				cLat = 'S';
+                text3 = Convert.ToString(Convert.ToDouble(text3)*-1);
+            }
+            else
+            {
+				cLat = 'N';
+            }
+            if (Convert.ToDouble(text4) < 0.0)
+            {
+				cLon = 'W';
+                text4 = Convert.ToString(Convert.ToDouble(text4)*-1);
+            }
+            else
+            {
+				cLon = 'E';
+            }
+            string[] array2 = text3.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+            string[] array3 = text4.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+            array2[1] = "." + array2[1].ToString();
+            array2[1] = Convert.ToString(Convert.ToDecimal(array2[1].ToString())*60m);
+            text3 = ((Convert.ToDecimal(array2[1].ToString()) <= 10m) ? (array2[0] + "0" + array2[1]) : (array2[0] + array2[1]));
+            array3[1] = "." + array3[1].ToString();
+            array3[1] = Convert.ToString(Convert.ToDecimal(array3[1].ToString())*60m);
+            text4 = ((Convert.ToDecimal(array3[1].ToString()) > 10m) ? ("0" + array3[0] + array3[1]) : ("0" + array3[0] + "0" + array3[1]));
+            double num = 0.0;
+            double num2 = 0.0;
+            int num3 = 0;
+            string str;
+            if (array.Length > 21)
+            {
+                str = array[13];
+                num = Convert.ToDouble(array[19].ToString());
+                num *= 1000.0;
+                num3 = Convert.ToInt32(num);
+                num2 = Convert.ToDouble(array[8].ToString());
+                num2 *= 0.5399;
+                array[8] = Convert.ToInt32(num2).ToString();
+            }
+            else
+            {
+                str = array[11];
+                if (array[0].ToString() == "+RESP:GTSTT")
+                {
+                    num = 0.0;
+                }
+                else
+                {
+                    num = Convert.ToDouble(array[17].ToString());
+                }
+                num *= 1000.0;
+                num3 = Convert.ToInt32(num);
+                num2 = Convert.ToDouble(array[6].ToString());
+                num2 *= 0.5399;
+                array[6] = Convert.ToInt32(num2).ToString();
+            }
+            string text6 = str.Substring(8).ToString();
+            string text7 = str.Substring(6, 2).ToString() + str.Substring(4, 2).ToString() + str.Substring(2, 2).ToString();
+
+            switch (array[0].ToString())
+            {
+                case "+RESP:GTFRI":
+                    text = "\0\u0004\u0002\0         2" + text2 + array[3] + "  $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," + text4 +
+                           "," + cLon + "," + array[8] + "," + array[9] + "," + text7 + ",0.0," + cLon + ",A*" + array[20].Substring(0, 2).ToString() + "\r\n    " + num3 + "\0";
+                    break;
+                case "+RESP:GTRTL":
+                    text = "\0\u0004\u0002\0         2" + text2 + array[3] + "  $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," + text4 +
+                           "," + cLon + "," + array[8] + "," + array[9] + "," + text7 + ",0.0," + cLon + ",A*" + array[20].Substring(0, 2).ToString() + "\r\n    " + num3 + "\0";
+                    break;
+                case "+RESP:GTSOS":
+                    text = "\0\u0004\u0002\0         4" + text2 + array[3] + "  $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," + text4 +
+                           "," + cLon + "," + array[8] + "," + array[9] + "," + text7 + ",0.0," + cLon + ",A*" + array[20].Substring(0, 2).ToString() + "\r\n    " + num3 + "\0";
+                    break;
+                case "+RESP:GTIGN":
+                    text = "\0\u0004\u0002\0        20" + text2 + array[3] + "  $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," + text4 +
+                           "," + cLon + "," + array[8] + "," + array[9] + "," + text7 + ",0.0," + cLon + ",A*" + array[19].Substring(0, 2).ToString() + "\r\n    " + num3 + "\0";
+                    break;
+                case "+RESP:GTIGF":
+                    text = "\0\u0004\u0002\0        21" + text2 + array[3] + "  $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," + text4 +
+                           "," + cLon + "," + array[8] + "," + array[9] + "," + text7 + ",0.0," + cLon + ",A*" + array[19].Substring(0, 2).ToString() + "\r\n    " + num3 + "\0";
+                    break;
+                case "+RESP:GTSTT":
+                    if (array[4].ToString() == "11" || array[4].ToString() == "12")  //Movimiento
+                    {
+                        text = "\0\u0004\u0002\0        16" + text2 + array[3] + "  $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," + text4 +
+                               "," + cLon + "," + array[6] + "," + array[7] + "," + text7 + ",0.0," + cLon + ",A*" + array[18].Substring(0, 2).ToString() + "\r\n    " + num3 + "\0";
+                    }
+                    else
+                    {    //No Movimiento
+                        text = "\0\u0004\u0002\0        17" + text2 + array[3] + "  $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," + text4 +
+                               "," + cLon + "," + array[6] + "," + array[7] + "," + text7 + ",0.0," + cLon + ",A*" + array[18].Substring(0, 2).ToString() + "\r\n    " + num3 + "\0";
+                    }
+                    break;
+            }
+            return text;
+        }
+
+        public static string Queclink_GL100(string strTrama)
+        {
+            string text = strTrama;
+            char[] delimiterChars = { ',' };
+            string text2 = "";
+            string[] array = text.Split(delimiterChars, StringSplitOptions.None);
+            char cLat;
+            char cLon;
+
+            char[] delimiterChars2 = { '.' };
+            array[2] = array[2].Replace("GL100-", "").ToString();
+
+            text2 = Espacios(array[2].ToString());
+            if (Convert.ToDouble(array[12].ToString()) < 0.0)
+            {
+				cLat = 'S';
+                array[12] = Convert.ToString(Convert.ToDouble(array[12].ToString())*-1);
+            }
+            else
+            {
+                cLat = 'N';
+            }
+            if (Convert.ToDouble(array[11].ToString()) < 0.0)
+            {
+				cLon = 'W';
+                array[11] = Convert.ToString(Convert.ToDouble(array[11].ToString())*-1);
+            }
+            else
+            {
+				cLon = 'E';
+            }
+            string[] array2 = array[12].Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+            string[] array3 = array[11].Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+            array2[1] = "." + array2[1].ToString();
+            array2[1] = Convert.ToString(Convert.ToDecimal(array2[1].ToString())*60m);
+            if (Convert.ToDecimal(array2[1].ToString()) > 10m)
+            {
+                array[12] = array2[0] + array2[1];
+            }
+            else
+            {
+                array[12] = array2[0] + "0" + array2[1];
+            }
+            array3[1] = "." + array3[1].ToString();
+            array3[1] = Convert.ToString(Convert.ToDecimal(array3[1].ToString())*60m);
+            if (Convert.ToDecimal(array3[1].ToString()) > 10m)
+            {
+                array[11] = "0" + array3[0] + array3[1];
+            }
+            else
+            {
+                array[11] = "0" + array3[0] + "0" + array3[1];
+            }
+            string text3 = array[13].Substring(8).ToString();
+            string text4 = array[13].Substring(6, 2).ToString() + array[13].Substring(4, 2).ToString() + array[13].Substring(2, 2).ToString();
+           
+            switch (array[0].ToString())
+            {
+                case "+RESP:GTTRI":
+                    text = "\0\u0004\u0002\0         2" + text2 + array[2] + "  $GPRMC," + text3 + ".00,A," + array[12] +
+                           "," + cLat + "," + array[11] + "," + cLon + "," + array[7] + "," + array[8] + "," + text4 + ",0.0," + cLat + ",A*" + array[17].Substring(0, 2).ToString() + "\r\n    0\0";
+                    break;
+                case "+RESP:GTSOS":
+                    text = "\0\u0004\u0002\0         4" + text2 + array[2] + "  $GPRMC," + text3 + ".00,A," + array[12] +
+                           "," + cLat + "," + array[11] + "," + cLon + "," + array[7] + "," + array[8] + "," + text4 + ",0.0," + cLat + ",A*" + array[17].Substring(0, 2).ToString() + "\r\n    0\0";
+                    break;
+            }
+            return text;
+        }
+
+        public static string Queclink_GL200(string strTrama)
+        {
+            string text = strTrama;
+            char[] delimiterChars = { ',' };
+            string text2 = "";
+            string[] array = text.Split(delimiterChars, StringSplitOptions.None);
+            char cLat;
+            char cLon;
+
+            char[] delimiterChars2 = { '.' };
+            nVehUnit = Convert.ToInt32(array[3].ToString());
+            text2 = Espacios(array[3].ToString());
+            string text3;
+            string text4;
+            string text5;
+            if (array.Length > 21)
+            {
+                text3 = array[12];
+                text4 = array[11];
+            }
+            else
+            {
+                text3 = array[10];
+                text4 = array[9];
+            }
+            if (Convert.ToDouble(text3) < 0.0)
+            {
+				cLat = 'S';
+                text3 = Convert.ToString(Convert.ToDouble(text3)*-1);
+            }
+            else
+            {
+				cLat = 'N';
+            }
+            if (Convert.ToDouble(text4) < 0.0)
+            {
+				cLon = 'W';
+                text4 = Convert.ToString(Convert.ToDouble(text4)*-1);
+            }
+            else
+            {
+				cLon = 'E';
+            }
+            string[] array2 = text3.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+            string[] array3 = text4.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+            array2[1] = "." + array2[1].ToString();
+            array2[1] = Convert.ToString(Convert.ToDecimal(array2[1].ToString())*60m);
+            if (Convert.ToDecimal(array2[1].ToString()) > 10m)
+            {
+                text3 = array2[0] + array2[1];
+            }
+            else
+            {
+                text3 = array2[0] + "0" + array2[1];
+            }
+            array3[1] = "." + array3[1].ToString();
+            array3[1] = Convert.ToString(Convert.ToDecimal(array3[1].ToString())*60m);
+            if (Convert.ToDecimal(array3[1].ToString()) > 10m)
+            {
+                text4 = "0" + array3[0] + array3[1];
+            }
+            else
+            {
+                text4 = "0" + array3[0] + "0" + array3[1];
+            }
+            double num = 0.0;
+            double num2 = 0.0;
+            int num3 = 0;
+            double num4;
+            string str;
+            if (!(array.Length < 21))
+            {
+                str = array[13];
+                num = Convert.ToDouble(array[18].ToString());
+                num *= 1000.0;
+                num3 = Convert.ToInt32(num);
+                num2 = Convert.ToDouble(array[8].ToString());
+                num2 *= 0.5399;
+                array[8] = Convert.ToInt32(num2).ToString();
+                num4 = Convert.ToDouble(array[9].ToString());
+                array[9] = Convert.ToInt32(num4).ToString();
+                text5 = array[20].Substring(0, 2).ToString();
+                nBattery = Convert.ToInt32(array[19].ToString());
+            }
+            else
+            {
+                str = array[11];
+                num = Convert.ToDouble(array[16].ToString());
+                num *= 1000.0;
+                num3 = Convert.ToInt32(num);
+                num2 = Convert.ToDouble(array[6].ToString());
+                num2 *= 0.5399;
+                array[6] = Convert.ToInt32(num2).ToString();
+                num4 = Convert.ToDouble(array[7].ToString());
+                array[7] = Convert.ToInt32(num4).ToString();
+                text5 = array[18].Substring(0, 2).ToString();
+            }
+            string text6 = str.Substring(8).ToString();
+            string text7 = str.Substring(6, 2).ToString() + str.Substring(4, 2).ToString() + str.Substring(2, 2).ToString();
+            num2 = Math.Round(num2, 1);
+            switch (array[0].ToString())
+            {
+                case "+RESP:GTFRI":
+                    text = "\0\u0004\u0002\0         2" + text2 + array[3] + " $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," +
+                           text4 + "," + cLon + "," + num2.ToString() + "," + num4.ToString() + "," + text7 + ",0.0," + cLon + ",A*" + text5 + "\r\n    " +
+                           num3.ToString() + "\0";
+                    break;
+                case "+RESP:GTINF":
+                    text = "\0\u0004\u0002\0         2" + text2 + array[3] + " $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," +
+                           text4 + "," + cLon + "," + num2.ToString() + "," + num4.ToString() + "," + text7 + ",0.0," + cLon + ",A*" + text5 + "\r\n    " +
+                           num3.ToString() + "\0";
+                    break;
+                case "+RESP:GTOMS":
+                    text = "\0\u0004\u0002\0         2" + text2 + array[3] + " $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," +
+                           text4 + "," + cLon + "," + num2.ToString() + "," + num4.ToString() + "," + text7 + ",0.0," + cLon + ",A*" + text5 + "\r\n    " +
+                           num3.ToString() + "\0";
+                    break;
+                case "+RESP:GTHBM":
+                    text = "\0\u0004\u0002\0         2" + text2 + array[3] + " $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," +
+                           text4 + "," + cLon + "," + num2.ToString() + "," + num4.ToString() + "," + text7 + ",0.0," + cLon + ",A*" + text5 + "\r\n    " +
+                           num3.ToString() + "\0";
+                    break;
+                case "+RESP:GTNMR":
+                    text = "\0\u0004\u0002\0         2" + text2 + array[3] + " $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," +
+                           text4 + "," + cLon + "," + num2.ToString() + "," + num4.ToString() + "," + text7 + ",0.0," + cLon + ",A*" + text5 + "\r\n    " +
+                           num3.ToString() + "\0";
+                    break;
+                case "+RESP:GTSOS":
+                    text = "\0\u0004\u0002\0         4" + text2 + array[3] + " $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," +
+                           text4 + "," + cLon + "," + num2.ToString() + "," + num4.ToString() + "," + text7 + ",0.0," + cLon + ",A*" + text5 + "\r\n    " +
+                           num3.ToString() + "\0";
+                    break;
+                case "+RESP:GTIGN":
+                    text = "\0\u0004\u0002\0        20" + text2 + array[3] + " $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," +
+                           text4 + "," + cLon + "," + num2.ToString() + "," + num4.ToString() + "," + text7 + ",0.0," + cLon + ",A*" + text5 + "\r\n    " +
+                           num3.ToString() + "\0";
+                    break;
+                case "+RESP:GTIGF":
+                    text = "\0\u0004\u0002\0        21" + text2 + array[3] + " $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," +
+                           text4 + "," + cLon + "," + num2.ToString() + "," + num4.ToString() + "," + text7 + ",0.0," + cLon + ",A*" + text5 + "\r\n    " +
+                           num3.ToString() + "\0";
+                    break;
+                case "+RESP:GTIGL":
+                    text = "\0\u0004\u0002\0        21" + text2 + array[3] + " $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," +
+                           text4 + "," + cLon + "," + num2.ToString() + "," + num4.ToString() + "," + text7 + ",0.0," + cLon + ",A*" + text5 + "\r\n    " +
+                           num3.ToString() + "\0";
+                    break;
+                case "+RESP:GTSTT":
+                    if (array[4].ToString() == "11" || array[4].ToString() == "12")  //Movimiento
+                    {
+                        text = "\0\u0004\u0002\0        16" + text2 + array[3] + " $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," +
+                           text4 + "," + cLon + "," + num2.ToString() + "," + num4.ToString() + "," + text7 + ",0.0," + cLon + ",A*" + text5 + "\r\n    " +
+                           num3.ToString() + "\0";
+                    }
+                    else
+                    {    //No Movimiento
+                        text = "\0\u0004\u0002\0        17" + text2 + array[3] + " $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," +
+                               text4 + "," + cLon + "," + num2.ToString() + "," + num4.ToString() + "," + text7 + ",0.0," + cLon + ",A*" + text5 + "\r\n    " +
+                               num3.ToString() + "\0";
+                    }
+                    break;
+                case "+RESP:GTIDA":
+                    text = "\0\u0004\u0002\0        21" + text2 + array[3] + " $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," +
+                           text4 + "," + cLon + "," + num2.ToString() + "," + num4.ToString() + "," + text7 + ",0.0," + cLon + ",A*" + text5 + "\r\n    " +
+                           num3.ToString() + "\0";
+                    break;
+            }
+            return text;
+        }
+        #endregion
+    }
+}
