@@ -6,7 +6,7 @@ namespace TalmeLio
 {
     public partial class Form1 : Form
     {
-        private struct LastCoords
+        internal struct LastCoords
         {
             public double Longitude;
             public double Latitude;

@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Net.Sockets;
 using System.Windows.Forms;
 
-using ipworks;
 using System.Net.NetworkInformation;
 
 

@@ -815,6 +815,11 @@ namespace TalmeLio
             SqlConfigBox.Show();
         }
 
+        private void salirToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
         private void btnSaveTT8750_Click(object sender, EventArgs e)
         {
             dsMain1.dtTT8750.WriteXml("TT8750.xml");

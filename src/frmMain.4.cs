@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlClient;
 using System.Globalization;
+using LastCoords = TalmeLio.Form1.LastCoords;
 
 namespace TalmeLio
 {
@@ -180,7 +181,7 @@ namespace TalmeLio
                                    + hemisferio.ToString() + ",A*" + cCadenaTrama[20].Substring(0, 2).ToString() + "\r\n    " + (nOdometroAux).ToString() + "\0";//Prime.ATplus
                         break;
                     }
-                case "GTSTT":
+                case "+RESP:GTSTT":
                     if (cCadenaTrama[4].ToString() == "21" || cCadenaTrama[4].ToString() == "41")
                     {
                         strTrama = "\0\u0004\u0002\0" + "        16"
@@ -192,7 +193,7 @@ namespace TalmeLio
                     }
                     else
                     {
-                        strTrama = "\0\u0004\u0002\0" + "         17"
+                        strTrama = "\0\u0004\u0002\0" + "        17"
                                    + prefijo + cCadenaTrama[3] + " $GPRMC," + cCadenaTrama[20].Substring(8).ToString() + ".00,A" + ","
                                    + cCadenaTrama[12] + "," + hemisferio.ToString() + "," + cCadenaTrama[11] + "," + oriente.ToString() + ","
                                    + cCadenaTrama[8] + "," + cCadenaTrama[9] + "," + cCadenaTrama[20].Substring(6, 2).ToString() + cCadenaTrama[20].Substring(4, 2).ToString() + cCadenaTrama[20].Substring(2, 2).ToString() + ",0.0,"
@@ -632,6 +633,16 @@ namespace TalmeLio
         {
             string strIn = e.Datagram;
             string[] split = strIn.Split(new Char[] { ' ' });
+            string VehId = GetUnitID(strIn);
+            SetFlow("ECO4: " + strIn);
+            if (status != 0)
+            {
+                if (VehId.CompareTo("") != 0)
+                {
+                    AddUnitToCollection(VehId, e.SourceAddress, e.SourcePort);
+                }
+                udpAppl.DataToSend = strIn;
+            }
         }
 
         private void fToolStripMenuItem_Click(object sender, EventArgs e)

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using LastCoords = TalmeLio.Form1.LastCoords;
 
 
 namespace TalmeLio

@@ -408,10 +408,11 @@ namespace TalmeLio
             return sb.ToString();
         }
         /// <summary>
-        /// Returns the token just before "$GP", assuming one space separates them. In "AB 1234
-        /// $GP..." the "$" is at 8, the search back from 6 finds the space at 2, and Substring(3,
-        /// 4) gives "1234". It returns an empty string when "$GP" is absent, when it sits at
-        /// position 2 or earlier, or when any exception occurs.
+        /// Returns the token just before "$GP", past the one or more spaces that separate them. In
+        /// "AB 1234 $GP..." the "$" is at 8, the search back from 6 finds the space at 2, and
+        /// Substring(3, 4) gives "1234"; "AB 1234  $GP..." gives the same. It returns an empty
+        /// string when "$GP" is absent, when it sits at position 2 or earlier, or when any
+        /// exception occurs.
         /// </summary>
         private string GetUnitID(string msgText)
         {
@@ -425,6 +426,7 @@ namespace TalmeLio
                 }
                 else
                 {
+                    while (msgText[index - 2] == ' ') index--;
                     int index2 = msgText.LastIndexOf(" ", index - 2, StringComparison.Ordinal);
                     aux = msgText.Substring(index2 + 1, (index - index2 - 2));
                 }
