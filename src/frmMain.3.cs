@@ -827,19 +827,19 @@ namespace TalmeLio
 
         private void dgTT8750_SelectionChanged(object sender, EventArgs e)
         {
-            if (dgTT8750.CurrentRow.Index >= 0)
+            if (dgTT8750.CurrentRow != null && dgTT8750.CurrentRow.Index >= 0)
             {
-                txtCmdName.Text = dgTT8750.CurrentRow.Cells["colDescripcion"].Value.ToString();
-                txtCmdText.Text = dgTT8750.CurrentRow.Cells["colComando"].Value.ToString();
+                txtCmdName.Text = Convert.ToString(dgTT8750.CurrentRow.Cells["colDescripcion"].Value);
+                txtCmdText.Text = Convert.ToString(dgTT8750.CurrentRow.Cells["colComando"].Value);
             }
         }
 
         private void dgPlus_SelectionChanged(object sender, EventArgs e)
         {
-            if (dgPlus.CurrentRow.Index >= 0)
+            if (dgPlus.CurrentRow != null && dgPlus.CurrentRow.Index >= 0)
             {
-                txtCmdName.Text = dgPlus.CurrentRow.Cells["colDescripcion2"].Value.ToString();
-                txtCmdText.Text = dgPlus.CurrentRow.Cells["colComando2"].Value.ToString();
+                txtCmdName.Text = Convert.ToString(dgPlus.CurrentRow.Cells["colDescripcion2"].Value);
+                txtCmdText.Text = Convert.ToString(dgPlus.CurrentRow.Cells["colComando2"].Value);
             }
         }
 
@@ -850,10 +850,10 @@ namespace TalmeLio
 
         private void dgQueclink_SelectionChanged(object sender, EventArgs e)
         {
-            if (dgQueclink.CurrentRow.Index >= 0)
+            if (dgQueclink.CurrentRow != null && dgQueclink.CurrentRow.Index >= 0)
             {
-                txtCmdName.Text = dgQueclink.CurrentRow.Cells["colDescripcion3"].Value.ToString();
-                txtCmdText.Text = dgQueclink.CurrentRow.Cells["colComando3"].Value.ToString();
+                txtCmdName.Text = Convert.ToString(dgQueclink.CurrentRow.Cells["colDescripcion3"].Value);
+                txtCmdText.Text = Convert.ToString(dgQueclink.CurrentRow.Cells["colComando3"].Value);
             }
         }
 

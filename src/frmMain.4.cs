@@ -453,10 +453,10 @@ namespace TalmeLio
 
         private void dgOigo_SelectionChanged(object sender, EventArgs e)
         {
-            if (dgOigo.CurrentRow.Index >= 0)
+            if (dgOigo.CurrentRow != null && dgOigo.CurrentRow.Index >= 0)
             {
-                txtCmdName.Text = dgOigo.CurrentRow.Cells["colDescripcion4"].Value.ToString();
-                txtCmdText.Text = dgOigo.CurrentRow.Cells["colComando4"].Value.ToString();
+                txtCmdName.Text = Convert.ToString(dgOigo.CurrentRow.Cells["colDescripcion4"].Value);
+                txtCmdText.Text = Convert.ToString(dgOigo.CurrentRow.Cells["colComando4"].Value);
             }
         }
 

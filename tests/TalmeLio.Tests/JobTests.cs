@@ -202,20 +202,29 @@ namespace TalmeLio.Tests
 
                     var source = w.Control<BindingSource>("bsQueclink");
                     w.Control<ToolStripButton>("bindingNavigatorAddNewItem2").PerformClick();
+                    // Mono's grid stays on its row after Nuevo; the user moves to the new one.
+                    grid.CurrentCell = grid.Rows[2].Cells["colDescripcion3"];
                     var row = (DataRowView)source.Current;
                     row["Descripcion"] = "Apagar salida";
                     row["Comando"] = "AT+GTOUT=gv200,0,,,,,,,,,,,,,FFFF$";
                     source.EndEdit();
-                    source.Position = 0;
-                    w.Control<ToolStripButton>("bindingNavigatorDeleteItem2").PerformClick();
+                    grid.CurrentCell = grid.Rows[1].Cells["colDescripcion3"];
+                    w.Control<BindingNavigator>("bnQueclink").DeleteItem.PerformClick();
                     w.Control<ToolStripButton>("btnSaveQueclink").PerformClick();
                 });
             }
             using (var w = new MainWindow(sql, folder: folder))
             {
                 var commands = Ui.Run(() => w.Control<dsMain>("dsMain1").dtQueclink.Rows.Cast<DataRow>().Select(r => (string)r["Descripcion"]).ToArray());
-                Assert.Contains("Apagar salida", commands);
-                Assert.DoesNotContain("Solicitar posición", commands);
+                Assert.Equal(new[] { "Solicitar posición", "Apagar salida" }, commands);
+                // Down to the last remaining row, and the window still works.
+                Ui.Run(() =>
+                {
+                    while (w.Control<BindingSource>("bsQueclink").Count > 0)
+                        w.Control<BindingNavigator>("bnQueclink").DeleteItem.PerformClick();
+                });
+                w.Send(w.InPort, Reports.GV300);
+                Assert.StartsWith("\0\x04\x02\0", w.Forwarded());
             }
         }
 
