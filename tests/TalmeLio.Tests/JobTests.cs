@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Configuration;
 using System.Data;
 using System.Drawing;
 using System.IO;
@@ -322,6 +323,20 @@ namespace TalmeLio.Tests
                     Assert.True(w.Form.IsDisposed || !w.Form.Visible);
                 });
             }
+        }
+
+        [Fact]
+        public void Settings_ReadBackTheirDefaultsAfterTheFirstSave()
+        {
+            // No user.config yet, as on a first start.
+            string data = Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData)).FullName;
+            foreach (string folder in Directory.GetDirectories(data).SelectMany(d => Directory.GetDirectories(d, typeof(JobTests).Assembly.GetName().Name + "_*")))
+                File.Delete(Path.Combine(folder, "user.config"));
+            var settings = (ApplicationSettingsBase)Activator.CreateInstance(Priv.Settings.GetType(), true);
+            Assert.Equal("localhost", settings["DBServer"]);
+            settings.Save();
+            settings.Reload();
+            Assert.Equal("localhost", settings["DBServer"]);
         }
 
         [Fact]
