@@ -610,7 +610,7 @@ namespace TalmeLio
             int num3 = 0;
             double num4;
             string str;
-            if (!(array.Length < 21))
+            if (array.Length > 21)
             {
                 str = array[13];
                 num = Convert.ToDouble(array[18].ToString());

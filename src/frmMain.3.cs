@@ -756,7 +756,7 @@ namespace TalmeLio
         private void btnSend_Click(object sender, EventArgs e)
         {
             SendCommand();
-            tabControl1.TabIndex = 0;
+            tabControl1.SelectedIndex = 0;
         }
 
         private void SendCommand()
@@ -781,6 +781,7 @@ namespace TalmeLio
             catch (Exception thrwEx)
             {
                 Exception ex1 = thrwEx;
+                SetFlow("ERROR: " + thrwEx.Message);
             }
         }
 
@@ -946,7 +947,8 @@ namespace TalmeLio
                     strMobileMsg = e.Datagram;
 
                 string sVehicleID = GetUnitID(strMobileMsg);
-                AddUnitToCollection(sVehicleID, e.SourceAddress, e.SourcePort);
+                if (sVehicleID.CompareTo("") != 0)
+                    AddUnitToCollection(sVehicleID, e.SourceAddress, e.SourcePort);
 
                 if (bFuelActive)
                 {
@@ -977,6 +979,7 @@ namespace TalmeLio
             catch (Exception thrwEx)
             {
                 Exception ex1 = thrwEx;
+                SetFlow(msg + strMobileMsg);
             }
         }
 

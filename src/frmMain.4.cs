@@ -23,7 +23,7 @@ namespace TalmeLio
 
             prefijo = Espacios(cCadenaTrama[3].ToString());
 
-            if (cCadenaTrama.Length <= 20)
+            if (cCadenaTrama.Length <= 21)
             {
                 if (Convert.ToDouble(cCadenaTrama[10].ToString()) >= 0)
                     hemisferio = 'N';
@@ -47,16 +47,16 @@ namespace TalmeLio
                 strLongitud[1] = "." + strLongitud[1].ToString();
                 strLongitud[1] = Convert.ToString(Convert.ToDecimal(strLongitud[1].ToString()) * 60);
                 if (Convert.ToDecimal(strLongitud[1].ToString()) <= 10)
-                    cCadenaTrama[9] = strLongitud[0] + "0" + strLongitud[1];
+                    cCadenaTrama[9] = "0" + strLongitud[0] + "0" + strLongitud[1];
                 else
-                    cCadenaTrama[9] = strLongitud[0] + strLongitud[1];
+                    cCadenaTrama[9] = "0" + strLongitud[0] + strLongitud[1];
 
                 strLatitud[1] = "." + strLatitud[1].ToString();
                 strLatitud[1] = Convert.ToString(Convert.ToDecimal(strLatitud[1].ToString()) * 60);
                 if (Convert.ToDecimal(strLatitud[1].ToString()) <= 10)
-                    cCadenaTrama[10] = "0" + strLatitud[0] + "0" + strLatitud[1];
+                    cCadenaTrama[10] = strLatitud[0] + "0" + strLatitud[1];
                 else
-                    cCadenaTrama[10] = "0" + strLatitud[0] + strLatitud[1];
+                    cCadenaTrama[10] = strLatitud[0] + strLatitud[1];
             }
             else
             {
@@ -112,7 +112,7 @@ namespace TalmeLio
                 cCadenaTrama[8] = nAux.ToString();
             }
 
-            nBattery = Convert.ToInt32(cCadenaTrama[19].ToString());
+            nBattery = Convert.ToDecimal(cCadenaTrama[19].ToString());
             nVehUnit = Convert.ToInt32(cCadenaTrama[3].ToString());
 
             string strHeader = cCadenaTrama[0].ToString();
@@ -288,7 +288,7 @@ namespace TalmeLio
             int nLatitud, nLongitud;
 
             //Latitud
-            int nLatHex = int.Parse(sLat, System.Globalization.NumberStyles.HexNumber);
+            uint nLatHex = uint.Parse(sLat, System.Globalization.NumberStyles.HexNumber);
             int dbll = int.Parse("7FFFFFFF", System.Globalization.NumberStyles.HexNumber);
             if (nLatHex < dbll)
             {
@@ -307,7 +307,7 @@ namespace TalmeLio
             int lResultld2 = Convert.ToInt32("FFFFFFFF", 16);
             int lResultld3 = Convert.ToInt32("1", 16);
 
-            if (Longitud > lResultld)
+            if (Longitud >= 0)
             {
                 oriente = "E";
                 int lResultl3 = lResultld2 - Longitud + lResultld3;
@@ -579,6 +579,7 @@ namespace TalmeLio
 
             try
             {
+                nVehUnit = 0; nBattery = 0;
                 strIn = Prime_ATPlus(strIn);
                 string VehId = GetUnitID(strIn);
                 SetFlow("Prime ATPlus: " + strIn + " ,Battery= " + nBattery.ToString());
@@ -727,6 +728,7 @@ namespace TalmeLio
             }
             catch (Exception e)
             {
+                connection.Close();
                 oLastCoords.Latitude = 0;
                 oLastCoords.Longitude = 0;
                 oLastCoords.Mileage = 0;

@@ -249,8 +249,8 @@ namespace TalmeLio
 
         /// <summary>
         /// Sockets are activated in order inside one try. If one throws, for example because its
-        /// port is already bound, the ones before it stay active and the rest stay off. The buttons
-        /// then keep their state and settings are not saved.
+        /// port is already bound, the error is listed and every socket is closed again, so the
+        /// service stays stopped as a whole and settings are not saved.
         /// </summary>
         private void StartService()
         {
@@ -311,9 +311,11 @@ namespace TalmeLio
                 SaveSettings();
                 VerifySqlConn();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 status = 0;
+                StopService();
+                SetFlow("ERROR: " + ex.Message);
             }
         }
 
@@ -710,10 +712,10 @@ namespace TalmeLio
             char[] separators = new[] { ',' };
             string[] strData = strTrama.Split(separators);
 
-            // String.Replace swaps every occurrence of field 9's text anywhere in the message, not
-            // only field 9, for the local date six hours ahead in ddMMyy. A message with fewer
-            // than 10 fields throws IndexOutOfRangeException.
-            strTrama = strTrama.Replace(strData[9].ToString(), DateTime.Now.AddHours(6).ToString("ddMMyy"));
+            // Field 9 alone, empty or not, becomes the local date six hours ahead in ddMMyy. A
+            // message with fewer than 10 fields throws IndexOutOfRangeException.
+            strData[9] = DateTime.Now.AddHours(6).ToString("ddMMyy");
+            strTrama = string.Join(",", strData);
             return strTrama;
         }
 
@@ -757,10 +759,9 @@ namespace TalmeLio
             cmd.Connection = connection;
             object result = cmd.ExecuteScalar();
             connection.Close();
-            // ExecuteScalar returns null when no row matches, and ToString then throws
-            // NullReferenceException. A NULL Mileage comes back as DBNull and yields an empty
-            // string.
-            return result.ToString();
+            // ExecuteScalar returns null when no row matches, which gives a mileage of 0. A NULL
+            // Mileage comes back as DBNull and yields an empty string.
+            return (result ?? 0).ToString();
         }
    }
 }

@@ -39,10 +39,11 @@ namespace TalmeLio.Tests
             Assert.Equal(85m, Static<decimal>("nBattery"));
             Assert.Equal(86489303, Static<int>("nVehUnit"));
 
-            // Under 21 fields: speed 6, heading 7, lon 9, lat 10, time 11, mileage 16.
+            // Up to 21 fields: speed 6, heading 7, lon 9, lat 10, time 11, mileage 16.
             string stt = "+RESP:GTSTT,02010C,359710086489303,86489303,41,0,12.5,90,520.0,-70.669265,-33.448891,20240315183045,0730,0001,1A2B,3C4D,1523.4,,20240315183047,0A20$";
-            Assert.Equal(Frame("17", " $GPRMC,183045.00,A,3326.933460,S,07040.155900,W,6.7,90,150324,0.0,W,A*20\r\n    1523400\0"),
-                frmMain.Queclink_GL200(stt));
+            string sttFrame = Frame("17", " $GPRMC,183045.00,A,3326.933460,S,07040.155900,W,6.7,90,150324,0.0,W,A*20\r\n    1523400\0");
+            Assert.Equal(sttFrame, frmMain.Queclink_GL200(stt));
+            Assert.Equal(sttFrame, frmMain.Queclink_GL200(stt.Replace("0A20$", "0A20,X$")));
 
             string r = Reports.GL200;
             Headers(frmMain.Queclink_GL200,
@@ -128,6 +129,13 @@ namespace TalmeLio.Tests
                 frmMain.Prime_ATPlus(Reports.ATPlus));
             Assert.Equal(Frame("16", " $GPRMC,183047.00,A,1902.486400,N,09812.376380,W,34,270,150324,0.0,N,A*0A\r\n    1523000\0"),
                 frmMain.Prime_ATPlus(Reports.ATPlusSTT));
+            // Field 19 with decimals still converts.
+            Assert.EndsWith("\r\n    1523400\0", frmMain.Prime_ATPlus(Set(Reports.ATPlus, (19, "1523.4"))));
+
+            // Up to 21 fields, as an ignition report: speed 6, heading 7, lon 9, lat 10, time 11, mileage 16.
+            string ign = "+RESP:GTIGN,350302,359710086489303,86489303,0,1,62.3,270,2150.0,-98.206273,19.041440,20240315183045,0334,0020,1A2B,3C4D,1523.4,,,85,0A1F$";
+            Assert.Equal(Frame("20", " $GPRMC,183045.00,A,1902.486400,N,09812.376380,W,34,270,150324,0.0,N,A*0A\r\n    1523400\0"),
+                frmMain.Prime_ATPlus(ign));
 
             string r = Reports.ATPlus;
             Headers(frmMain.Prime_ATPlus,
@@ -195,6 +203,9 @@ namespace TalmeLio.Tests
             Assert.Equal(Frame("2", "  $GPRMC,183045.00,A,1925.9560,N,09907.9920,W,24.3,180,150324,0.0,W,A*60\r\n    1524007\0"),
                 frmMain.Oigo_ARXX(Reports.ARXX));
             Assert.Equal(86489303, Static<int>("nVehUnit"));
+            // Latitude and longitude are signed: FFD823EA is -2612246, south; 002AC496 is 2802838, east.
+            Assert.Contains(",A,2612.2460,S,02802.8380,E,",
+                frmMain.Oigo_ARXX(Reports.ARXX.Replace("001D6344" + "FF68D0E8", "FFD823EA" + "002AC496")));
 
             string rest = Reports.ARXX.Substring(2);
             Headers(frmMain.Oigo_ARXX,
@@ -217,7 +228,7 @@ namespace TalmeLio.Tests
             // Without a database the stored position is zeros, so the distance and mileage are 0.
             FieldInfo connection = typeof(frmMain).GetField("connection", BindingFlags.Static | BindingFlags.NonPublic);
             object saved = connection.GetValue(null);
-            connection.SetValue(null, null);
+            connection.SetValue(null, new System.Data.SqlClient.SqlConnection());
             try
             {
                 frmMain.bCobanHeartBeat = true;

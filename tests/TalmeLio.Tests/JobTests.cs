@@ -87,6 +87,9 @@ namespace TalmeLio.Tests
                     string frame = w.Forwarded();
                     Assert.True(w.Listed(kind.Prefix + frame), kind.Prefix);
                 }
+                // A datagram that no converter takes is still listed.
+                w.Send(w.InPort, "HELLO 123");
+                Assert.True(w.Listed("MO: HELLO 123"));
                 Assert.StartsWith("\0\x04\x02\0         2" + new string(' ', 14) + "86489303 $GPRMC,", frmMain.Queclink_GL200(Reports.GL200));
                 Assert.True(Ui.Run(() => w.Control<Hashtable>("myUnitHashtable").ContainsKey("86489303")));
             }
@@ -153,6 +156,13 @@ namespace TalmeLio.Tests
                 w.Send(w.Port("CB303F"), Reports.Coban);
                 Assert.EndsWith("\r\n    " + Convert.ToInt32(120.5 * 1609.34) + "\0", w.Forwarded());
                 Assert.Equal(decimal.Parse(Reports.Coban.Split(',', ':', ';')[17].Replace("%", "")), Convert.ToDecimal(Vehicle("FuelLevel")));
+
+                // A vehicle with no stored mileage: its position read fails, and the connection is free for the fuel.
+                sql.SeedUnit(2, 12345678, 0, -26.2, 28.0, 10);
+                sql.Query("UPDATE dbo.Vehicles SET Mileage = NULL WHERE VehID = @p0", 2);
+                w.Send(w.Port("CB303F"), Reports.Coban.Replace("359710086489303", "359710012345678"));
+                Assert.EndsWith("\r\n    0\0", w.Forwarded());
+                Assert.Equal(45m, Convert.ToDecimal(sql.Query("SELECT FuelLevel FROM dbo.Vehicles WHERE VehID = @p0", 2)));
             }
         }
 
@@ -232,11 +242,28 @@ namespace TalmeLio.Tests
         [Fact]
         public void StopAndStart_CloseAndReopenThePorts()
         {
-            using (var w = new MainWindow(sql))
+            // Mono binds with SO_REUSEADDR, so only a socket without it takes a port for itself.
+            Func<int, Socket> exclusive = port =>
+            {
+                var socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+                socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, false);
+                socket.Bind(new IPEndPoint(IPAddress.Any, port));
+                return socket;
+            };
+            using (var w = new MainWindow(sql, modules: true))
             {
                 Ui.Run(() => w.Click("btnStop"));
                 Ui.Run(() => Assert.True(w.Control<Button>("btnStart").Enabled));
-                using (new UdpClient(new IPEndPoint(IPAddress.Any, w.InPort))) { }
+                using (exclusive(w.InPort)) { }
+
+                // A device port taken by another program: the error is listed and no port stays open.
+                using (exclusive(w.Port("GV100")))
+                {
+                    Ui.Run(() => w.Click("btnStart"));
+                    Assert.True(w.Listed("ERROR: "));
+                    Ui.Run(() => Assert.True(w.Control<Button>("btnStart").Enabled));
+                }
+                using (exclusive(w.InPort)) { }
 
                 Ui.Run(() => w.Click("btnStart"));
                 w.Send(w.InPort, Reports.GV300);
