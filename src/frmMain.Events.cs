@@ -731,7 +731,7 @@ namespace TalmeLio
             }
         }
 
-        private void button3_Click(object sender, EventArgs e)
+        private void btnClear_Click(object sender, EventArgs e)
         {
             try
             {

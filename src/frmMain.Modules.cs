@@ -531,13 +531,13 @@ namespace TalmeLio
             f.Show();
         }
 
-        private void sP4602ToolStripMenuItem_Click(object sender, EventArgs e)
+        private void tT8850ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             frmTT8850 f = new frmTT8850();
             f.Show();
         }
 
-        private void sP4602ToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void sP4603ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             frmSP4603 f = new frmSP4603();
             f.Show();
@@ -646,7 +646,7 @@ namespace TalmeLio
             }
         }
 
-        private void fToolStripMenuItem_Click(object sender, EventArgs e)
+        private void cB303FToolStripMenuItem_Click(object sender, EventArgs e)
         {
             frmCB303F f = new frmCB303F();
             f.Show();

@@ -65,7 +65,7 @@ namespace TalmeLio
         private ToolStripMenuItem configuracionToolStripMenuItem;
         private ToolStripMenuItem salirToolStripMenuItem;
         private TableLayoutPanel tableLayoutPanel1;
-        private Button button3;
+        private Button btnClear;
         private CheckBox chkShowIncomming;
         private NumericUpDown nudNoOfMessages;
         private Label label4;
@@ -166,8 +166,8 @@ namespace TalmeLio
         private DataGridViewTextBoxColumn colComando4;
         private Udpport udpGV300;
         private ToolStripMenuItem skyPatrolToolStripMenuItem;
-        private ToolStripMenuItem sP4602ToolStripMenuItem;
-        private ToolStripMenuItem sP4602ToolStripMenuItem1;
+        private ToolStripMenuItem tT8850ToolStripMenuItem;
+        private ToolStripMenuItem sP4603ToolStripMenuItem;
         private ToolStripMenuItem quecLinkToolStripMenuItem;
         private ToolStripMenuItem oIGOToolStripMenuItem;
         private ToolStripMenuItem primeToolStripMenuItem;
@@ -186,7 +186,7 @@ namespace TalmeLio
         private ToolStripMenuItem eco4LightToolStripMenuItem;
         private Udpport udpECO4;
         private ToolStripMenuItem cobanToolStripMenuItem;
-        private ToolStripMenuItem fToolStripMenuItem;
+        private ToolStripMenuItem cB303FToolStripMenuItem;
         private Udpport udpCB303F;
         private IContainer components = null;
 
@@ -502,7 +502,7 @@ namespace TalmeLio
             return strSpaces;
         }
         
-        private void Form1_Load(object sender, EventArgs e)
+        private void frmMain_Load(object sender, EventArgs e)
         {
             tabControl1.TabIndex = 0;
 

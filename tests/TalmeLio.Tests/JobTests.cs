@@ -279,7 +279,7 @@ namespace TalmeLio.Tests
             {
                 Ui.Run(() =>
                 {
-                    w.Click("button3");
+                    w.Click("btnClear");
                     w.Control<NumericUpDown>("nudNoOfMessages").Value = 2;
                 });
                 for (int i = 0; i < 5; i++)
@@ -292,7 +292,7 @@ namespace TalmeLio.Tests
 
                 Ui.Run(() =>
                 {
-                    w.Click("button3");
+                    w.Click("btnClear");
                     w.Control<CheckBox>("chkShowIncomming").Checked = false;
                 });
                 w.Send(w.InPort, Reports.GV300);
@@ -324,7 +324,7 @@ namespace TalmeLio.Tests
                     Priv.Get<Button>(sqlConfig, "btnGuardar").PerformClick();
                     Assert.Equal("localhost,1444", Priv.Settings["DBServer"]);
 
-                    w.Control<ToolStripMenuItem>("fToolStripMenuItem").PerformClick();
+                    w.Control<ToolStripMenuItem>("cB303FToolStripMenuItem").PerformClick();
                     var coban = Application.OpenForms.OfType<frmCB303F>().Single();
                     Priv.Get<NumericUpDown>(coban, "nudPort").Value = 7999;
                     Priv.Get<CheckBox>(coban, "chkEnabled").Checked = true;
