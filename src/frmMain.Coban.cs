@@ -203,9 +203,8 @@ namespace TalmeLio
                     }
                 }
                
-            } catch (Exception exc)
+            } catch (Exception)
             {
-                Exception ex = exc;
                 // If conversion failed, this logs the raw datagram.
                 SetFlow("Coban 303F: " + strMessage);
             };
@@ -233,8 +232,7 @@ namespace TalmeLio
 
                     udpAppl.DataToSend = strMessage;
                 }
-            } catch (Exception exc) {
-                Exception ex = exc;
+            } catch (Exception) {
                 SetFlow("GV200: " + strMessage);
             };
 
@@ -263,8 +261,7 @@ namespace TalmeLio
 
                     udpAppl.DataToSend = strMessage;
                 }
-            } catch (Exception exc) {
-                Exception ex = exc;
+            } catch (Exception) {
                 SetFlow("GL200: " + strMessage);
             };
         }

@@ -27,7 +27,7 @@ namespace TalmeLio
                 connection.Open();
             }
             command.Connection = connection;
-            int result = command.ExecuteNonQuery();
+            command.ExecuteNonQuery();
             connection.Close();
             nVehUnit = 0;
             nBattery = 0;
@@ -49,7 +49,7 @@ namespace TalmeLio
                 connection.Open();
             }
             command.Connection = connection;
-            int result = command.ExecuteNonQuery();
+            command.ExecuteNonQuery();
             connection.Close();
         }
 

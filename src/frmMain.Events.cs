@@ -725,9 +725,8 @@ namespace TalmeLio
                     myUnit.RemotePort = IPPort;
                 }
             }
-            catch (Exception thrwEx)
+            catch (Exception)
             {
-                Exception ex1 = thrwEx;
             }
         }
 
@@ -737,9 +736,8 @@ namespace TalmeLio
             {
                 listBox1.Items.Clear();
             }
-            catch (Exception thrwEx)
+            catch (Exception)
             {
-                Exception ex1 = thrwEx;
             }
         }
 
@@ -780,7 +778,6 @@ namespace TalmeLio
             }
             catch (Exception thrwEx)
             {
-                Exception ex1 = thrwEx;
                 SetFlow("ERROR: " + thrwEx.Message);
             }
         }
@@ -797,9 +794,8 @@ namespace TalmeLio
                 }
                 return aStr;
             }
-            catch (Exception thrwEx)
+            catch (Exception)
             {
-                Exception ex1 = thrwEx;
                 return aStr;
             }
         }
@@ -870,9 +866,8 @@ namespace TalmeLio
                 string strMobileMsg = e.Datagram;
                 SetFlow("MT [NO ACTION]: " + strMobileMsg);
             }
-            catch (Exception thrwEx)
+            catch (Exception)
             {
-                Exception ex1 = thrwEx;
             }
         }
 
@@ -976,9 +971,8 @@ namespace TalmeLio
                     udpAppl.DataToSend = strMobileMsg;
                 }
             }
-            catch (Exception thrwEx)
+            catch (Exception)
             {
-                Exception ex1 = thrwEx;
                 SetFlow(msg + strMobileMsg);
             }
         }
@@ -1004,9 +998,8 @@ namespace TalmeLio
                 }
 
             }
-            catch (Exception thrwEx)
+            catch (Exception)
             {
-                Exception ex1 = thrwEx;
                 SetFlow("GV100: " + strMobileMsg);
             }
         }
@@ -1034,9 +1027,8 @@ namespace TalmeLio
                 }
 
             }
-            catch (Exception thrwEx)
+            catch (Exception)
             {
-                Exception ex1 = thrwEx;
                 SetFlow("TT8850: " + strMobileMsg);
             }
         }
@@ -1066,9 +1058,8 @@ namespace TalmeLio
                 }
 
             }
-            catch (Exception thrwEx)
+            catch (Exception)
             {
-                Exception ex1 = thrwEx;
                 SetFlow("GV500: " + strMobileMsg);
             }
         }

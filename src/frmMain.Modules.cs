@@ -633,7 +633,6 @@ namespace TalmeLio
         private void udpECO4_OnDataIn(object sender, nsoftware.IPWorks.UdpportDataInEventArgs e)
         {
             string strIn = e.Datagram;
-            string[] split = strIn.Split(new Char[] { ' ' });
             string VehId = GetUnitID(strIn);
             SetFlow("ECO4: " + strIn);
             if (status != 0)

@@ -555,7 +555,7 @@ namespace TalmeLio
                 connection.Open();
             }
             cmd.Connection = connection;
-            int result = cmd.ExecuteNonQuery();
+            cmd.ExecuteNonQuery();
             connection.Close();
         }
 
@@ -733,7 +733,7 @@ namespace TalmeLio
                 connection.Open();
             }
             cmd.Connection = connection;
-            int result = cmd.ExecuteNonQuery();
+            cmd.ExecuteNonQuery();
             connection.Close();
 
             // The reset runs only after a successful write. If ExecuteNonQuery throws, the unit
