@@ -278,9 +278,9 @@ namespace TalmeLio
             sDate = string.Format("{0:ddMMyy}", myHexDateTime);
             sTime = string.Format("{0:HHmmss}", myHexDateTime);
 
-            string strLength = cCadenaTrama2[1].Remove(0, 8).ToString();
-            nVehUnit = Convert.ToInt32(strLength);
-            prefijo = Espacios(strLength);
+            string strUnitId = cCadenaTrama2[1].Remove(0, 8).ToString();
+            nVehUnit = Convert.ToInt32(strUnitId);
+            prefijo = Espacios(strUnitId);
 
             string sLat = cCadenaTrama2[4];
             string sLon = cCadenaTrama2[5];
@@ -289,8 +289,7 @@ namespace TalmeLio
 
             //Latitud
             uint nLatHex = uint.Parse(sLat, System.Globalization.NumberStyles.HexNumber);
-            int dbll = int.Parse("7FFFFFFF", System.Globalization.NumberStyles.HexNumber);
-            if (nLatHex < dbll)
+            if (nLatHex < int.MaxValue)
             {
                 hemisferio = "N";
                 nLatitud = Convert.ToInt32(sLat, 16);
@@ -303,21 +302,20 @@ namespace TalmeLio
 
             //Longitud
             int Longitud = Convert.ToInt32(sLon, 16);
-            int lResultld = Convert.ToInt32("7FFFFFFF", 16);
-            int lResultld2 = Convert.ToInt32("FFFFFFFF", 16);
-            int lResultld3 = Convert.ToInt32("1", 16);
+            int nAllBits = Convert.ToInt32("FFFFFFFF", 16);
+            int nOne = Convert.ToInt32("1", 16);
 
             if (Longitud >= 0)
             {
                 oriente = "E";
-                int lResultl3 = lResultld2 - Longitud + lResultld3;
-                nLongitud = Convert.ToInt32(lResultl3) * -1;
+                int nTwosComplement = nAllBits - Longitud + nOne;
+                nLongitud = nTwosComplement * -1;
             }
             else
             {
                 oriente = "W";
-                int lResultl3 = lResultld2 - Longitud + lResultld3;
-                nLongitud = Convert.ToInt32(lResultl3);
+                int nTwosComplement = nAllBits - Longitud + nOne;
+                nLongitud = nTwosComplement;
             }
             sLat = nLatitud.ToString();
             sLon = nLongitud.ToString();
@@ -376,48 +374,48 @@ namespace TalmeLio
                 case "00"://General
                 case "15":
                     strTrama = "\0\u0004\u0002\0" + "         2"
-                            + prefijo + strLength + "  $GPRMC," + sTime + ".00,A" + "," + sLat + "," + hemisferio.ToString()
+                            + prefijo + strUnitId + "  $GPRMC," + sTime + ".00,A" + "," + sLat + "," + hemisferio.ToString()
                             + "," + sLon + "," + oriente.ToString() + "," + nAux.ToString() + "," + nOrientacion.ToString()
                             + "," + sDate + ",0.0," + oriente + ",A*" + nChecksum.ToString() + "\r\n    " + (nOdometroAux).ToString() + "\0";
                     break;
                 case "05":
                     strTrama = "\0\u0004\u0002\0" + "         4"
-                            + prefijo + strLength + "  $GPRMC," + sTime + ".00,A" + "," + sLat + "," + hemisferio.ToString()
+                            + prefijo + strUnitId + "  $GPRMC," + sTime + ".00,A" + "," + sLat + "," + hemisferio.ToString()
                             + "," + sLon + "," + oriente.ToString() + "," + nAux.ToString() + "," + nOrientacion.ToString()
                             + "," + sDate + ",0.0," + oriente + ",A*" + nChecksum.ToString() + "\r\n    " + (nOdometroAux).ToString() + "\0";
                     break;
                 case "12":
-                    strTrama = "\0\u0004\u0002\0" + "        20" + prefijo + strLength + "  $GPRMC," + sTime + ".00,A"
+                    strTrama = "\0\u0004\u0002\0" + "        20" + prefijo + strUnitId + "  $GPRMC," + sTime + ".00,A"
                             + "," + sLat + "," + hemisferio.ToString() + "," + sLon + "," + oriente.ToString() + "," + nAux.ToString()
                             + "," + nOrientacion.ToString() + "," + sDate + ",0.0," + oriente + ",A*" + nChecksum.ToString() + "\r\n    " + (nOdometroAux).ToString() + "\0";
                     break;
                 case "13":
-                    strTrama = "\0\u0004\u0002\0" + "        21" + prefijo + strLength + "  $GPRMC," + sTime + ".00,A"
+                    strTrama = "\0\u0004\u0002\0" + "        21" + prefijo + strUnitId + "  $GPRMC," + sTime + ".00,A"
                             + "," + sLat + "," + hemisferio.ToString() + "," + sLon + "," + oriente.ToString() + "," + nAux.ToString()
                             + "," + nOrientacion.ToString() + "," + sDate + ",0.0," + oriente + ",A*" + nChecksum.ToString() + "\r\n    " + (nOdometroAux).ToString() + "\0";
                     break;
                 case "19":
-                    strTrama = "\0\u0004\u0002\0" + "        17" + prefijo + strLength + "  $GPRMC,"
+                    strTrama = "\0\u0004\u0002\0" + "        17" + prefijo + strUnitId + "  $GPRMC,"
                             + sTime + ".00,A" + "," + sLat + "," + hemisferio.ToString() + "," + sLon + "," + oriente.ToString() + ","
                             + nAux.ToString() + "," + nOrientacion.ToString() + "," + sDate + ",0.0," + oriente + ",A*" + nChecksum.ToString() + "\r\n    " + (nOdometroAux).ToString() + "\0";
                     break;
                 case "1A":
-                    strTrama = "\0\u0004\u0002\0" + "        16" + prefijo + strLength + "  $GPRMC,"
+                    strTrama = "\0\u0004\u0002\0" + "        16" + prefijo + strUnitId + "  $GPRMC,"
                             + sTime + ".00,A" + "," + sLat + "," + hemisferio.ToString() + "," + sLon + "," + oriente.ToString() + ","
                             + nAux.ToString() + "," + nOrientacion.ToString() + "," + sDate + ",0.0," + oriente + ",A*" + nChecksum.ToString() + "\r\n    " + (nOdometroAux).ToString() + "\0";
                     break;
                 case "0E":
-                    strTrama = "\0\u0004\u0002\0" + "        12" + prefijo + strLength + "  $GPRMC,"
+                    strTrama = "\0\u0004\u0002\0" + "        12" + prefijo + strUnitId + "  $GPRMC,"
                             + sTime + ".00,A" + "," + sLat + "," + hemisferio.ToString() + "," + sLon + "," + oriente.ToString() + ","
                             + nAux.ToString() + "," + nOrientacion.ToString() + "," + sDate + ",0.0," + oriente + ",A*" + nChecksum.ToString() + "\r\n    " + (nOdometroAux).ToString() + "\0";
                     break;
                 case "0F":
-                    strTrama = "\0\u0004\u0002\0" + "        13" + prefijo + strLength + "  $GPRMC,"
+                    strTrama = "\0\u0004\u0002\0" + "        13" + prefijo + strUnitId + "  $GPRMC,"
                             + sTime + ".00,A" + "," + sLat + "," + hemisferio.ToString() + "," + sLon + "," + oriente.ToString() + ","
                             + nAux.ToString() + "," + nOrientacion.ToString() + "," + sDate + ",0.0," + oriente + ",A*" + nChecksum.ToString() + "\r\n    " + (nOdometroAux).ToString() + "\0";
                     break;
                 default://General
-                    strTrama = "\0\u0004\u0002\0" + "         2" + prefijo + strLength + "  $GPRMC," + sTime + ".00,A"
+                    strTrama = "\0\u0004\u0002\0" + "         2" + prefijo + strUnitId + "  $GPRMC," + sTime + ".00,A"
                             + "," + sLat + "," + hemisferio.ToString() + "," + sLon + "," + oriente.ToString() + "," + nAux.ToString()
                             + "," + nOrientacion.ToString() + "," + sDate + ",0.0," + oriente + ",A*" + nChecksum.ToString() + "\r\n    " + (nOdometroAux).ToString() + "\0";
                     break;
