@@ -59,8 +59,8 @@ namespace TalmeLio
         {
             string text = strTrama;
             char[] delimiterChars = { ' ', ',' };
-            string text2 = "";
-            string text3 = "       ";
+            string strSpaces = "";
+            string strEventSpaces = "       ";
             string[] array = text.Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
             if (text.Substring(3, 1) != "\0")
             {
@@ -68,48 +68,48 @@ namespace TalmeLio
                 text = text.Replace("&", "");
                 text = text.Replace("GPRMC", "$GPRMC");
                 array = text.Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
-                text2 = Espacios(Convert.ToString(array[2]));
+                strSpaces = Espacios(array[2]);
                 if (array[1].Length < 2)
                 {
-                    text3 = replaceCharAt(text3, 3, '&');
-                    text3 = text3.Replace("&", "   ");
+                    strEventSpaces = replaceCharAt(strEventSpaces, 3, '&');
+                    strEventSpaces = strEventSpaces.Replace("&", "   ");
                 }
                 else
                 {
-                    text3 = replaceCharAt(text3, 3, '&');
-                    text3 = text3.Replace("&", "  ");
+                    strEventSpaces = replaceCharAt(strEventSpaces, 3, '&');
+                    strEventSpaces = strEventSpaces.Replace("&", "  ");
                 }
                 if (array.Length > 9)
                 {
-                    double num = Math.Round(Convert.ToDouble(array[10]), 1);
-                    if (num == 0.0)
+                    double nSpeed = Math.Round(Convert.ToDouble(array[10]), 1);
+                    if (nSpeed == 0.0)
                     {
                         array[10] = "0.0";
                     }
                     else
                     {
-                        array[10] = num.ToString();
+                        array[10] = nSpeed.ToString();
                     }
-                    double num2 = Math.Round(Convert.ToDouble(array[11]), 1);
-                    if (num2 == 0.0)
+                    double nCourse = Math.Round(Convert.ToDouble(array[11]), 1);
+                    if (nCourse == 0.0)
                     {
                     }
                     else
                     {
-                        array[11] = num2.ToString();
+                        array[11] = nCourse.ToString();
                     }
-                    text = array[0] + text3 + array[1] + text2 + array[2] + " " + array[3] + "," + array[4] + "," + array[5] + "," + array[6] + ","
+                    text = array[0] + strEventSpaces + array[1] + strSpaces + array[2] + " " + array[3] + "," + array[4] + "," + array[5] + "," + array[6] + ","
                            + array[7] + "," + array[8] + "," + array[9] + "," + array[10] + "," + array[11] + "," + array[12] + ",0.0," + array[9] + "," + array[13] + "\r\n    " + array[14] + "\0";
                 }
                 else
                 {
                     if (array.Length == 7)
                     {
-                        text = array[0] + text3 + array[1] + text2 + array[2] + " " + array[3] + ",," + array[4] + ",,,,,,,,,,," + array[5] + "\r\n\0";
+                        text = array[0] + strEventSpaces + array[1] + strSpaces + array[2] + " " + array[3] + ",," + array[4] + ",,,,,,,,,,," + array[5] + "\r\n\0";
                     }
                     else
                     {
-                        text = array[0] + text3 + array[1] + text2 + array[2] + " " + array[3] + ",," + array[5] + ",,,,,,,,,,," + array[7] + "\r\n\0";
+                        text = array[0] + strEventSpaces + array[1] + strSpaces + array[2] + " " + array[3] + ",," + array[5] + ",,,,,,,,,,," + array[7] + "\r\n\0";
                     }
                 }
             }
@@ -117,7 +117,7 @@ namespace TalmeLio
         }
 
         #endregion
-        #region ProtocoloSkyPaltrol
+        #region ProtocoloSkyPatrol
 
         public static string SkyPatrol_SP4603(String strTrama)
         {
@@ -290,59 +290,58 @@ namespace TalmeLio
         {
             char cLat;
             char cLon;
-            string text2 = strTrama;
+            string text = strTrama;
             char[] delimiterChars = { ',' };
-            string text3 = "";
+            string strSpaces = "";
             string STX = "\0\u0004\u0002\0         2";
-            string[] array = text2.Split(delimiterChars, StringSplitOptions.None);
+            string[] array = text.Split(delimiterChars, StringSplitOptions.None);
             char[] delimiterChars2 = { '.' };
-            string text4 = array[0].Replace("$", "").ToString();
-            string text5 = array[2].ToString();
-            text5 = text5.Substring(8, 2).ToString() + text5.Substring(5, 2).ToString() + text5.Substring(2, 2).ToString();
-            string text6 = array[3].Replace(":", "").ToString();
-            string text7 = array[4].ToString();
-            string text8 = array[5].ToString();
-            text3 = Espacios(text4);
-            if (Convert.ToDouble(text7) >= 0.0)
+            string strUnitId = array[0].Replace("$", "").ToString();
+            string strDate = array[2].ToString();
+            strDate = strDate.Substring(8, 2).ToString() + strDate.Substring(5, 2).ToString() + strDate.Substring(2, 2).ToString();
+            string strTime = array[3].Replace(":", "").ToString();
+            string strLat = array[4].ToString();
+            string strLon = array[5].ToString();
+            strSpaces = Espacios(strUnitId);
+            if (Convert.ToDouble(strLat) >= 0.0)
             {
 				cLat = 'N';
             }
             else
             {
 				cLat = 'S';
-                text7 = Convert.ToString(Convert.ToDouble(text7)*-1);
+                strLat = Convert.ToString(Convert.ToDouble(strLat)*-1);
             }
-            if (Convert.ToDouble(text8) >= 0.0)
+            if (Convert.ToDouble(strLon) >= 0.0)
             {
 				cLon = 'E';
             }
             else
             {
 				cLon = 'W';
-                text8 = Convert.ToString(Convert.ToDouble(text8)*-1);
+                strLon = Convert.ToString(Convert.ToDouble(strLon)*-1);
             }
-            string[] array2 = text7.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
-            string[] array3 = text8.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
-            array2[1] = "." + array2[1].ToString();
-            array2[1] = Convert.ToString(Convert.ToDecimal(array2[1].ToString())*60m);
-            text7 = ((Convert.ToDecimal(array2[1].ToString()) > 10m) ? (array2[0] + array2[1]) : (array2[0] + "0" + array2[1]));
-            array3[1] = "." + array3[1].ToString();
-            array3[1] = Convert.ToString(Convert.ToDecimal(array3[1].ToString())*60m);
-            text8 = ((Convert.ToDecimal(array3[1].ToString()) > 10m) ? ("0" + array3[0] + array3[1]) : ("0" + array3[0] + "0" + array3[1]));
-            double num2 = 0.0;
-            double num3 = 0.0;
-            string text9 = array[6].ToString();
-            num2 = Convert.ToDouble(array[13].ToString());
-            num2 *= 1000.0;
-            string text10 = Convert.ToInt32(num2).ToString();
-            num3 = Convert.ToDouble(array[7].ToString());
-            num3 *= 0.5399;
-            string text11 = Convert.ToInt32(num3).ToString();
-            string text12 = array[1].ToString();
+            string[] aLat = strLat.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+            string[] aLon = strLon.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+            aLat[1] = "." + aLat[1].ToString();
+            aLat[1] = Convert.ToString(Convert.ToDecimal(aLat[1].ToString())*60m);
+            strLat = ((Convert.ToDecimal(aLat[1].ToString()) > 10m) ? (aLat[0] + aLat[1]) : (aLat[0] + "0" + aLat[1]));
+            aLon[1] = "." + aLon[1].ToString();
+            aLon[1] = Convert.ToString(Convert.ToDecimal(aLon[1].ToString())*60m);
+            strLon = ((Convert.ToDecimal(aLon[1].ToString()) > 10m) ? ("0" + aLon[0] + aLon[1]) : ("0" + aLon[0] + "0" + aLon[1]));
+            double nMileage = 0.0;
+            double nSpeed = 0.0;
+            string strCourse = array[6].ToString();
+            nMileage = Convert.ToDouble(array[13].ToString());
+            nMileage *= 1000.0;
+            string strMileage = Convert.ToInt32(nMileage).ToString();
+            nSpeed = Convert.ToDouble(array[7].ToString());
+            nSpeed *= 0.5399;
+            string strSpeed = Convert.ToInt32(nSpeed).ToString();
 
-            text2 = STX + text3 + text4 + "  $GPRMC," + text6 + ".00,A," + text7 + "," + Convert.ToString(cLat) + "," + text8 + "," + Convert.ToString(cLon) + "," + text11 + "," + text9 + "," + text5 + ",0.0," + Convert.ToString(cLat) + ",A*00\r\n    " + text10 + "\0";
+            text = STX + strSpaces + strUnitId + "  $GPRMC," + strTime + ".00,A," + strLat + "," + Convert.ToString(cLat) + "," + strLon + "," + Convert.ToString(cLon) + "," + strSpeed + "," + strCourse + "," + strDate + ",0.0," + Convert.ToString(cLat) + ",A*00\r\n    " + strMileage + "\0";
 
-            return text2;
+            return text;
         }
 
         #endregion
@@ -352,118 +351,118 @@ namespace TalmeLio
         {
             string text = strTrama;
             char[] delimiterChars = { ',' };
-            string text2 = "";
+            string strSpaces = "";
             string[] array = text.Split(delimiterChars, StringSplitOptions.None);
             char cLat;
             char cLon;
 
             char[] delimiterChars2 = { '.' };
             array[3] = array[3].Replace("GV100-", "").ToString();
-            text2 = Espacios(array[3].ToString());
-            string text3;
-            string text4;
+            strSpaces = Espacios(array[3].ToString());
+            string strLat;
+            string strLon;
             if (array.Length > 21)
             {
-                text3 = array[12];
-                text4 = array[11];
+                strLat = array[12];
+                strLon = array[11];
             }
             else
             {
-                text3 = array[10];
-                text4 = array[9];
+                strLat = array[10];
+                strLon = array[9];
             }
-            if (Convert.ToDouble(text3) < 0.0)
+            if (Convert.ToDouble(strLat) < 0.0)
             {
 				cLat = 'S';
-                text3 = Convert.ToString(Convert.ToDouble(text3)*-1);
+                strLat = Convert.ToString(Convert.ToDouble(strLat)*-1);
             }
             else
             {
 				cLat = 'N';
             }
-            if (Convert.ToDouble(text4) < 0.0)
+            if (Convert.ToDouble(strLon) < 0.0)
             {
 				cLon = 'W';
-                text4 = Convert.ToString(Convert.ToDouble(text4)*-1);
+                strLon = Convert.ToString(Convert.ToDouble(strLon)*-1);
             }
             else
             {
 				cLon = 'E';
             }
-            string[] array2 = text3.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
-            string[] array3 = text4.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
-            array2[1] = "." + array2[1].ToString();
-            array2[1] = Convert.ToString(Convert.ToDecimal(array2[1].ToString())*60m);
-            text3 = ((Convert.ToDecimal(array2[1].ToString()) <= 10m) ? (array2[0] + "0" + array2[1]) : (array2[0] + array2[1]));
-            array3[1] = "." + array3[1].ToString();
-            array3[1] = Convert.ToString(Convert.ToDecimal(array3[1].ToString())*60m);
-            text4 = ((Convert.ToDecimal(array3[1].ToString()) > 10m) ? ("0" + array3[0] + array3[1]) : ("0" + array3[0] + "0" + array3[1]));
-            double num = 0.0;
-            double num2 = 0.0;
-            int num3 = 0;
-            string str;
+            string[] aLat = strLat.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+            string[] aLon = strLon.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+            aLat[1] = "." + aLat[1].ToString();
+            aLat[1] = Convert.ToString(Convert.ToDecimal(aLat[1].ToString())*60m);
+            strLat = ((Convert.ToDecimal(aLat[1].ToString()) <= 10m) ? (aLat[0] + "0" + aLat[1]) : (aLat[0] + aLat[1]));
+            aLon[1] = "." + aLon[1].ToString();
+            aLon[1] = Convert.ToString(Convert.ToDecimal(aLon[1].ToString())*60m);
+            strLon = ((Convert.ToDecimal(aLon[1].ToString()) > 10m) ? ("0" + aLon[0] + aLon[1]) : ("0" + aLon[0] + "0" + aLon[1]));
+            double nKm = 0.0;
+            double nSpeed = 0.0;
+            int nMileage = 0;
+            string strDateTime;
             if (array.Length > 21)
             {
-                str = array[13];
-                num = Convert.ToDouble(array[19].ToString());
-                num *= 1000.0;
-                num3 = Convert.ToInt32(num);
-                num2 = Convert.ToDouble(array[8].ToString());
-                num2 *= 0.5399;
-                array[8] = Convert.ToInt32(num2).ToString();
+                strDateTime = array[13];
+                nKm = Convert.ToDouble(array[19].ToString());
+                nKm *= 1000.0;
+                nMileage = Convert.ToInt32(nKm);
+                nSpeed = Convert.ToDouble(array[8].ToString());
+                nSpeed *= 0.5399;
+                array[8] = Convert.ToInt32(nSpeed).ToString();
             }
             else
             {
-                str = array[11];
+                strDateTime = array[11];
                 if (array[0].ToString() == "+RESP:GTSTT")
                 {
-                    num = 0.0;
+                    nKm = 0.0;
                 }
                 else
                 {
-                    num = Convert.ToDouble(array[17].ToString());
+                    nKm = Convert.ToDouble(array[17].ToString());
                 }
-                num *= 1000.0;
-                num3 = Convert.ToInt32(num);
-                num2 = Convert.ToDouble(array[6].ToString());
-                num2 *= 0.5399;
-                array[6] = Convert.ToInt32(num2).ToString();
+                nKm *= 1000.0;
+                nMileage = Convert.ToInt32(nKm);
+                nSpeed = Convert.ToDouble(array[6].ToString());
+                nSpeed *= 0.5399;
+                array[6] = Convert.ToInt32(nSpeed).ToString();
             }
-            string text6 = str.Substring(8).ToString();
-            string text7 = str.Substring(6, 2).ToString() + str.Substring(4, 2).ToString() + str.Substring(2, 2).ToString();
+            string strTime = strDateTime.Substring(8).ToString();
+            string strDate = strDateTime.Substring(6, 2).ToString() + strDateTime.Substring(4, 2).ToString() + strDateTime.Substring(2, 2).ToString();
 
             switch (array[0].ToString())
             {
                 case "+RESP:GTFRI":
-                    text = "\0\u0004\u0002\0         2" + text2 + array[3] + "  $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," + text4 +
-                           "," + cLon + "," + array[8] + "," + array[9] + "," + text7 + ",0.0," + cLon + ",A*" + array[20].Substring(0, 2).ToString() + "\r\n    " + num3 + "\0";
+                    text = "\0\u0004\u0002\0         2" + strSpaces + array[3] + "  $GPRMC," + strTime + ".00,A," + strLat + "," + cLat + "," + strLon +
+                           "," + cLon + "," + array[8] + "," + array[9] + "," + strDate + ",0.0," + cLon + ",A*" + array[20].Substring(0, 2).ToString() + "\r\n    " + nMileage + "\0";
                     break;
                 case "+RESP:GTRTL":
-                    text = "\0\u0004\u0002\0         2" + text2 + array[3] + "  $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," + text4 +
-                           "," + cLon + "," + array[8] + "," + array[9] + "," + text7 + ",0.0," + cLon + ",A*" + array[20].Substring(0, 2).ToString() + "\r\n    " + num3 + "\0";
+                    text = "\0\u0004\u0002\0         2" + strSpaces + array[3] + "  $GPRMC," + strTime + ".00,A," + strLat + "," + cLat + "," + strLon +
+                           "," + cLon + "," + array[8] + "," + array[9] + "," + strDate + ",0.0," + cLon + ",A*" + array[20].Substring(0, 2).ToString() + "\r\n    " + nMileage + "\0";
                     break;
                 case "+RESP:GTSOS":
-                    text = "\0\u0004\u0002\0         4" + text2 + array[3] + "  $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," + text4 +
-                           "," + cLon + "," + array[8] + "," + array[9] + "," + text7 + ",0.0," + cLon + ",A*" + array[20].Substring(0, 2).ToString() + "\r\n    " + num3 + "\0";
+                    text = "\0\u0004\u0002\0         4" + strSpaces + array[3] + "  $GPRMC," + strTime + ".00,A," + strLat + "," + cLat + "," + strLon +
+                           "," + cLon + "," + array[8] + "," + array[9] + "," + strDate + ",0.0," + cLon + ",A*" + array[20].Substring(0, 2).ToString() + "\r\n    " + nMileage + "\0";
                     break;
                 case "+RESP:GTIGN":
-                    text = "\0\u0004\u0002\0        20" + text2 + array[3] + "  $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," + text4 +
-                           "," + cLon + "," + array[8] + "," + array[9] + "," + text7 + ",0.0," + cLon + ",A*" + array[19].Substring(0, 2).ToString() + "\r\n    " + num3 + "\0";
+                    text = "\0\u0004\u0002\0        20" + strSpaces + array[3] + "  $GPRMC," + strTime + ".00,A," + strLat + "," + cLat + "," + strLon +
+                           "," + cLon + "," + array[8] + "," + array[9] + "," + strDate + ",0.0," + cLon + ",A*" + array[19].Substring(0, 2).ToString() + "\r\n    " + nMileage + "\0";
                     break;
                 case "+RESP:GTIGF":
-                    text = "\0\u0004\u0002\0        21" + text2 + array[3] + "  $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," + text4 +
-                           "," + cLon + "," + array[8] + "," + array[9] + "," + text7 + ",0.0," + cLon + ",A*" + array[19].Substring(0, 2).ToString() + "\r\n    " + num3 + "\0";
+                    text = "\0\u0004\u0002\0        21" + strSpaces + array[3] + "  $GPRMC," + strTime + ".00,A," + strLat + "," + cLat + "," + strLon +
+                           "," + cLon + "," + array[8] + "," + array[9] + "," + strDate + ",0.0," + cLon + ",A*" + array[19].Substring(0, 2).ToString() + "\r\n    " + nMileage + "\0";
                     break;
                 case "+RESP:GTSTT":
                     if (array[4].ToString() == "11" || array[4].ToString() == "12")  //Movimiento
                     {
-                        text = "\0\u0004\u0002\0        16" + text2 + array[3] + "  $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," + text4 +
-                               "," + cLon + "," + array[6] + "," + array[7] + "," + text7 + ",0.0," + cLon + ",A*" + array[18].Substring(0, 2).ToString() + "\r\n    " + num3 + "\0";
+                        text = "\0\u0004\u0002\0        16" + strSpaces + array[3] + "  $GPRMC," + strTime + ".00,A," + strLat + "," + cLat + "," + strLon +
+                               "," + cLon + "," + array[6] + "," + array[7] + "," + strDate + ",0.0," + cLon + ",A*" + array[18].Substring(0, 2).ToString() + "\r\n    " + nMileage + "\0";
                     }
                     else
                     {    //No Movimiento
-                        text = "\0\u0004\u0002\0        17" + text2 + array[3] + "  $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," + text4 +
-                               "," + cLon + "," + array[6] + "," + array[7] + "," + text7 + ",0.0," + cLon + ",A*" + array[18].Substring(0, 2).ToString() + "\r\n    " + num3 + "\0";
+                        text = "\0\u0004\u0002\0        17" + strSpaces + array[3] + "  $GPRMC," + strTime + ".00,A," + strLat + "," + cLat + "," + strLon +
+                               "," + cLon + "," + array[6] + "," + array[7] + "," + strDate + ",0.0," + cLon + ",A*" + array[18].Substring(0, 2).ToString() + "\r\n    " + nMileage + "\0";
                     }
                     break;
             }
@@ -474,7 +473,7 @@ namespace TalmeLio
         {
             string text = strTrama;
             char[] delimiterChars = { ',' };
-            string text2 = "";
+            string strSpaces = "";
             string[] array = text.Split(delimiterChars, StringSplitOptions.None);
             char cLat;
             char cLon;
@@ -482,7 +481,7 @@ namespace TalmeLio
             char[] delimiterChars2 = { '.' };
             array[2] = array[2].Replace("GL100-", "").ToString();
 
-            text2 = Espacios(array[2].ToString());
+            strSpaces = Espacios(array[2].ToString());
             if (Convert.ToDouble(array[12].ToString()) < 0.0)
             {
 				cLat = 'S';
@@ -501,40 +500,40 @@ namespace TalmeLio
             {
 				cLon = 'E';
             }
-            string[] array2 = array[12].Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
-            string[] array3 = array[11].Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
-            array2[1] = "." + array2[1].ToString();
-            array2[1] = Convert.ToString(Convert.ToDecimal(array2[1].ToString())*60m);
-            if (Convert.ToDecimal(array2[1].ToString()) > 10m)
+            string[] aLat = array[12].Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+            string[] aLon = array[11].Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+            aLat[1] = "." + aLat[1].ToString();
+            aLat[1] = Convert.ToString(Convert.ToDecimal(aLat[1].ToString())*60m);
+            if (Convert.ToDecimal(aLat[1].ToString()) > 10m)
             {
-                array[12] = array2[0] + array2[1];
+                array[12] = aLat[0] + aLat[1];
             }
             else
             {
-                array[12] = array2[0] + "0" + array2[1];
+                array[12] = aLat[0] + "0" + aLat[1];
             }
-            array3[1] = "." + array3[1].ToString();
-            array3[1] = Convert.ToString(Convert.ToDecimal(array3[1].ToString())*60m);
-            if (Convert.ToDecimal(array3[1].ToString()) > 10m)
+            aLon[1] = "." + aLon[1].ToString();
+            aLon[1] = Convert.ToString(Convert.ToDecimal(aLon[1].ToString())*60m);
+            if (Convert.ToDecimal(aLon[1].ToString()) > 10m)
             {
-                array[11] = "0" + array3[0] + array3[1];
+                array[11] = "0" + aLon[0] + aLon[1];
             }
             else
             {
-                array[11] = "0" + array3[0] + "0" + array3[1];
+                array[11] = "0" + aLon[0] + "0" + aLon[1];
             }
-            string text3 = array[13].Substring(8).ToString();
-            string text4 = array[13].Substring(6, 2).ToString() + array[13].Substring(4, 2).ToString() + array[13].Substring(2, 2).ToString();
+            string strTime = array[13].Substring(8).ToString();
+            string strDate = array[13].Substring(6, 2).ToString() + array[13].Substring(4, 2).ToString() + array[13].Substring(2, 2).ToString();
            
             switch (array[0].ToString())
             {
                 case "+RESP:GTTRI":
-                    text = "\0\u0004\u0002\0         2" + text2 + array[2] + "  $GPRMC," + text3 + ".00,A," + array[12] +
-                           "," + cLat + "," + array[11] + "," + cLon + "," + array[7] + "," + array[8] + "," + text4 + ",0.0," + cLat + ",A*" + array[17].Substring(0, 2).ToString() + "\r\n    0\0";
+                    text = "\0\u0004\u0002\0         2" + strSpaces + array[2] + "  $GPRMC," + strTime + ".00,A," + array[12] +
+                           "," + cLat + "," + array[11] + "," + cLon + "," + array[7] + "," + array[8] + "," + strDate + ",0.0," + cLat + ",A*" + array[17].Substring(0, 2).ToString() + "\r\n    0\0";
                     break;
                 case "+RESP:GTSOS":
-                    text = "\0\u0004\u0002\0         4" + text2 + array[2] + "  $GPRMC," + text3 + ".00,A," + array[12] +
-                           "," + cLat + "," + array[11] + "," + cLon + "," + array[7] + "," + array[8] + "," + text4 + ",0.0," + cLat + ",A*" + array[17].Substring(0, 2).ToString() + "\r\n    0\0";
+                    text = "\0\u0004\u0002\0         4" + strSpaces + array[2] + "  $GPRMC," + strTime + ".00,A," + array[12] +
+                           "," + cLat + "," + array[11] + "," + cLon + "," + array[7] + "," + array[8] + "," + strDate + ",0.0," + cLat + ",A*" + array[17].Substring(0, 2).ToString() + "\r\n    0\0";
                     break;
             }
             return text;
@@ -544,167 +543,167 @@ namespace TalmeLio
         {
             string text = strTrama;
             char[] delimiterChars = { ',' };
-            string text2 = "";
+            string strSpaces = "";
             string[] array = text.Split(delimiterChars, StringSplitOptions.None);
             char cLat;
             char cLon;
 
             char[] delimiterChars2 = { '.' };
             nVehUnit = Convert.ToInt32(array[3].ToString());
-            text2 = Espacios(array[3].ToString());
-            string text3;
-            string text4;
-            string text5;
+            strSpaces = Espacios(array[3].ToString());
+            string strLat;
+            string strLon;
+            string strChecksum;
             if (array.Length > 21)
             {
-                text3 = array[12];
-                text4 = array[11];
+                strLat = array[12];
+                strLon = array[11];
             }
             else
             {
-                text3 = array[10];
-                text4 = array[9];
+                strLat = array[10];
+                strLon = array[9];
             }
-            if (Convert.ToDouble(text3) < 0.0)
+            if (Convert.ToDouble(strLat) < 0.0)
             {
 				cLat = 'S';
-                text3 = Convert.ToString(Convert.ToDouble(text3)*-1);
+                strLat = Convert.ToString(Convert.ToDouble(strLat)*-1);
             }
             else
             {
 				cLat = 'N';
             }
-            if (Convert.ToDouble(text4) < 0.0)
+            if (Convert.ToDouble(strLon) < 0.0)
             {
 				cLon = 'W';
-                text4 = Convert.ToString(Convert.ToDouble(text4)*-1);
+                strLon = Convert.ToString(Convert.ToDouble(strLon)*-1);
             }
             else
             {
 				cLon = 'E';
             }
-            string[] array2 = text3.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
-            string[] array3 = text4.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
-            array2[1] = "." + array2[1].ToString();
-            array2[1] = Convert.ToString(Convert.ToDecimal(array2[1].ToString())*60m);
-            if (Convert.ToDecimal(array2[1].ToString()) > 10m)
+            string[] aLat = strLat.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+            string[] aLon = strLon.Split(delimiterChars2, StringSplitOptions.RemoveEmptyEntries);
+            aLat[1] = "." + aLat[1].ToString();
+            aLat[1] = Convert.ToString(Convert.ToDecimal(aLat[1].ToString())*60m);
+            if (Convert.ToDecimal(aLat[1].ToString()) > 10m)
             {
-                text3 = array2[0] + array2[1];
+                strLat = aLat[0] + aLat[1];
             }
             else
             {
-                text3 = array2[0] + "0" + array2[1];
+                strLat = aLat[0] + "0" + aLat[1];
             }
-            array3[1] = "." + array3[1].ToString();
-            array3[1] = Convert.ToString(Convert.ToDecimal(array3[1].ToString())*60m);
-            if (Convert.ToDecimal(array3[1].ToString()) > 10m)
+            aLon[1] = "." + aLon[1].ToString();
+            aLon[1] = Convert.ToString(Convert.ToDecimal(aLon[1].ToString())*60m);
+            if (Convert.ToDecimal(aLon[1].ToString()) > 10m)
             {
-                text4 = "0" + array3[0] + array3[1];
+                strLon = "0" + aLon[0] + aLon[1];
             }
             else
             {
-                text4 = "0" + array3[0] + "0" + array3[1];
+                strLon = "0" + aLon[0] + "0" + aLon[1];
             }
-            double num = 0.0;
-            double num2 = 0.0;
-            int num3 = 0;
-            double num4;
-            string str;
+            double nKm = 0.0;
+            double nSpeed = 0.0;
+            int nMileage = 0;
+            double nCourse;
+            string strDateTime;
             if (array.Length > 21)
             {
-                str = array[13];
-                num = Convert.ToDouble(array[18].ToString());
-                num *= 1000.0;
-                num3 = Convert.ToInt32(num);
-                num2 = Convert.ToDouble(array[8].ToString());
-                num2 *= 0.5399;
-                array[8] = Convert.ToInt32(num2).ToString();
-                num4 = Convert.ToDouble(array[9].ToString());
-                array[9] = Convert.ToInt32(num4).ToString();
-                text5 = array[20].Substring(0, 2).ToString();
+                strDateTime = array[13];
+                nKm = Convert.ToDouble(array[18].ToString());
+                nKm *= 1000.0;
+                nMileage = Convert.ToInt32(nKm);
+                nSpeed = Convert.ToDouble(array[8].ToString());
+                nSpeed *= 0.5399;
+                array[8] = Convert.ToInt32(nSpeed).ToString();
+                nCourse = Convert.ToDouble(array[9].ToString());
+                array[9] = Convert.ToInt32(nCourse).ToString();
+                strChecksum = array[20].Substring(0, 2).ToString();
                 nBattery = Convert.ToInt32(array[19].ToString());
             }
             else
             {
-                str = array[11];
-                num = Convert.ToDouble(array[16].ToString());
-                num *= 1000.0;
-                num3 = Convert.ToInt32(num);
-                num2 = Convert.ToDouble(array[6].ToString());
-                num2 *= 0.5399;
-                array[6] = Convert.ToInt32(num2).ToString();
-                num4 = Convert.ToDouble(array[7].ToString());
-                array[7] = Convert.ToInt32(num4).ToString();
-                text5 = array[18].Substring(0, 2).ToString();
+                strDateTime = array[11];
+                nKm = Convert.ToDouble(array[16].ToString());
+                nKm *= 1000.0;
+                nMileage = Convert.ToInt32(nKm);
+                nSpeed = Convert.ToDouble(array[6].ToString());
+                nSpeed *= 0.5399;
+                array[6] = Convert.ToInt32(nSpeed).ToString();
+                nCourse = Convert.ToDouble(array[7].ToString());
+                array[7] = Convert.ToInt32(nCourse).ToString();
+                strChecksum = array[18].Substring(0, 2).ToString();
             }
-            string text6 = str.Substring(8).ToString();
-            string text7 = str.Substring(6, 2).ToString() + str.Substring(4, 2).ToString() + str.Substring(2, 2).ToString();
-            num2 = Math.Round(num2, 1);
+            string strTime = strDateTime.Substring(8).ToString();
+            string strDate = strDateTime.Substring(6, 2).ToString() + strDateTime.Substring(4, 2).ToString() + strDateTime.Substring(2, 2).ToString();
+            nSpeed = Math.Round(nSpeed, 1);
             switch (array[0].ToString())
             {
                 case "+RESP:GTFRI":
-                    text = "\0\u0004\u0002\0         2" + text2 + array[3] + " $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," +
-                           text4 + "," + cLon + "," + num2.ToString() + "," + num4.ToString() + "," + text7 + ",0.0," + cLon + ",A*" + text5 + "\r\n    " +
-                           num3.ToString() + "\0";
+                    text = "\0\u0004\u0002\0         2" + strSpaces + array[3] + " $GPRMC," + strTime + ".00,A," + strLat + "," + cLat + "," +
+                           strLon + "," + cLon + "," + nSpeed.ToString() + "," + nCourse.ToString() + "," + strDate + ",0.0," + cLon + ",A*" + strChecksum + "\r\n    " +
+                           nMileage.ToString() + "\0";
                     break;
                 case "+RESP:GTINF":
-                    text = "\0\u0004\u0002\0         2" + text2 + array[3] + " $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," +
-                           text4 + "," + cLon + "," + num2.ToString() + "," + num4.ToString() + "," + text7 + ",0.0," + cLon + ",A*" + text5 + "\r\n    " +
-                           num3.ToString() + "\0";
+                    text = "\0\u0004\u0002\0         2" + strSpaces + array[3] + " $GPRMC," + strTime + ".00,A," + strLat + "," + cLat + "," +
+                           strLon + "," + cLon + "," + nSpeed.ToString() + "," + nCourse.ToString() + "," + strDate + ",0.0," + cLon + ",A*" + strChecksum + "\r\n    " +
+                           nMileage.ToString() + "\0";
                     break;
                 case "+RESP:GTOMS":
-                    text = "\0\u0004\u0002\0         2" + text2 + array[3] + " $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," +
-                           text4 + "," + cLon + "," + num2.ToString() + "," + num4.ToString() + "," + text7 + ",0.0," + cLon + ",A*" + text5 + "\r\n    " +
-                           num3.ToString() + "\0";
+                    text = "\0\u0004\u0002\0         2" + strSpaces + array[3] + " $GPRMC," + strTime + ".00,A," + strLat + "," + cLat + "," +
+                           strLon + "," + cLon + "," + nSpeed.ToString() + "," + nCourse.ToString() + "," + strDate + ",0.0," + cLon + ",A*" + strChecksum + "\r\n    " +
+                           nMileage.ToString() + "\0";
                     break;
                 case "+RESP:GTHBM":
-                    text = "\0\u0004\u0002\0         2" + text2 + array[3] + " $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," +
-                           text4 + "," + cLon + "," + num2.ToString() + "," + num4.ToString() + "," + text7 + ",0.0," + cLon + ",A*" + text5 + "\r\n    " +
-                           num3.ToString() + "\0";
+                    text = "\0\u0004\u0002\0         2" + strSpaces + array[3] + " $GPRMC," + strTime + ".00,A," + strLat + "," + cLat + "," +
+                           strLon + "," + cLon + "," + nSpeed.ToString() + "," + nCourse.ToString() + "," + strDate + ",0.0," + cLon + ",A*" + strChecksum + "\r\n    " +
+                           nMileage.ToString() + "\0";
                     break;
                 case "+RESP:GTNMR":
-                    text = "\0\u0004\u0002\0         2" + text2 + array[3] + " $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," +
-                           text4 + "," + cLon + "," + num2.ToString() + "," + num4.ToString() + "," + text7 + ",0.0," + cLon + ",A*" + text5 + "\r\n    " +
-                           num3.ToString() + "\0";
+                    text = "\0\u0004\u0002\0         2" + strSpaces + array[3] + " $GPRMC," + strTime + ".00,A," + strLat + "," + cLat + "," +
+                           strLon + "," + cLon + "," + nSpeed.ToString() + "," + nCourse.ToString() + "," + strDate + ",0.0," + cLon + ",A*" + strChecksum + "\r\n    " +
+                           nMileage.ToString() + "\0";
                     break;
                 case "+RESP:GTSOS":
-                    text = "\0\u0004\u0002\0         4" + text2 + array[3] + " $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," +
-                           text4 + "," + cLon + "," + num2.ToString() + "," + num4.ToString() + "," + text7 + ",0.0," + cLon + ",A*" + text5 + "\r\n    " +
-                           num3.ToString() + "\0";
+                    text = "\0\u0004\u0002\0         4" + strSpaces + array[3] + " $GPRMC," + strTime + ".00,A," + strLat + "," + cLat + "," +
+                           strLon + "," + cLon + "," + nSpeed.ToString() + "," + nCourse.ToString() + "," + strDate + ",0.0," + cLon + ",A*" + strChecksum + "\r\n    " +
+                           nMileage.ToString() + "\0";
                     break;
                 case "+RESP:GTIGN":
-                    text = "\0\u0004\u0002\0        20" + text2 + array[3] + " $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," +
-                           text4 + "," + cLon + "," + num2.ToString() + "," + num4.ToString() + "," + text7 + ",0.0," + cLon + ",A*" + text5 + "\r\n    " +
-                           num3.ToString() + "\0";
+                    text = "\0\u0004\u0002\0        20" + strSpaces + array[3] + " $GPRMC," + strTime + ".00,A," + strLat + "," + cLat + "," +
+                           strLon + "," + cLon + "," + nSpeed.ToString() + "," + nCourse.ToString() + "," + strDate + ",0.0," + cLon + ",A*" + strChecksum + "\r\n    " +
+                           nMileage.ToString() + "\0";
                     break;
                 case "+RESP:GTIGF":
-                    text = "\0\u0004\u0002\0        21" + text2 + array[3] + " $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," +
-                           text4 + "," + cLon + "," + num2.ToString() + "," + num4.ToString() + "," + text7 + ",0.0," + cLon + ",A*" + text5 + "\r\n    " +
-                           num3.ToString() + "\0";
+                    text = "\0\u0004\u0002\0        21" + strSpaces + array[3] + " $GPRMC," + strTime + ".00,A," + strLat + "," + cLat + "," +
+                           strLon + "," + cLon + "," + nSpeed.ToString() + "," + nCourse.ToString() + "," + strDate + ",0.0," + cLon + ",A*" + strChecksum + "\r\n    " +
+                           nMileage.ToString() + "\0";
                     break;
                 case "+RESP:GTIGL":
-                    text = "\0\u0004\u0002\0        21" + text2 + array[3] + " $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," +
-                           text4 + "," + cLon + "," + num2.ToString() + "," + num4.ToString() + "," + text7 + ",0.0," + cLon + ",A*" + text5 + "\r\n    " +
-                           num3.ToString() + "\0";
+                    text = "\0\u0004\u0002\0        21" + strSpaces + array[3] + " $GPRMC," + strTime + ".00,A," + strLat + "," + cLat + "," +
+                           strLon + "," + cLon + "," + nSpeed.ToString() + "," + nCourse.ToString() + "," + strDate + ",0.0," + cLon + ",A*" + strChecksum + "\r\n    " +
+                           nMileage.ToString() + "\0";
                     break;
                 case "+RESP:GTSTT":
                     if (array[4].ToString() == "11" || array[4].ToString() == "12")  //Movimiento
                     {
-                        text = "\0\u0004\u0002\0        16" + text2 + array[3] + " $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," +
-                           text4 + "," + cLon + "," + num2.ToString() + "," + num4.ToString() + "," + text7 + ",0.0," + cLon + ",A*" + text5 + "\r\n    " +
-                           num3.ToString() + "\0";
+                        text = "\0\u0004\u0002\0        16" + strSpaces + array[3] + " $GPRMC," + strTime + ".00,A," + strLat + "," + cLat + "," +
+                           strLon + "," + cLon + "," + nSpeed.ToString() + "," + nCourse.ToString() + "," + strDate + ",0.0," + cLon + ",A*" + strChecksum + "\r\n    " +
+                           nMileage.ToString() + "\0";
                     }
                     else
                     {    //No Movimiento
-                        text = "\0\u0004\u0002\0        17" + text2 + array[3] + " $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," +
-                               text4 + "," + cLon + "," + num2.ToString() + "," + num4.ToString() + "," + text7 + ",0.0," + cLon + ",A*" + text5 + "\r\n    " +
-                               num3.ToString() + "\0";
+                        text = "\0\u0004\u0002\0        17" + strSpaces + array[3] + " $GPRMC," + strTime + ".00,A," + strLat + "," + cLat + "," +
+                               strLon + "," + cLon + "," + nSpeed.ToString() + "," + nCourse.ToString() + "," + strDate + ",0.0," + cLon + ",A*" + strChecksum + "\r\n    " +
+                               nMileage.ToString() + "\0";
                     }
                     break;
                 case "+RESP:GTIDA":
-                    text = "\0\u0004\u0002\0        21" + text2 + array[3] + " $GPRMC," + text6 + ".00,A," + text3 + "," + cLat + "," +
-                           text4 + "," + cLon + "," + num2.ToString() + "," + num4.ToString() + "," + text7 + ",0.0," + cLon + ",A*" + text5 + "\r\n    " +
-                           num3.ToString() + "\0";
+                    text = "\0\u0004\u0002\0        21" + strSpaces + array[3] + " $GPRMC," + strTime + ".00,A," + strLat + "," + cLat + "," +
+                           strLon + "," + cLon + "," + nSpeed.ToString() + "," + nCourse.ToString() + "," + strDate + ",0.0," + cLon + ",A*" + strChecksum + "\r\n    " +
+                           nMileage.ToString() + "\0";
                     break;
             }
             return text;
